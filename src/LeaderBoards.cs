@@ -23,6 +23,16 @@ public class LeaderBoards
         return name == null ? string.Empty : Uri.EscapeDataString(name);
     }
 
+    /// <summary>
+    /// When SCOREOID_URL is set (e.g. http://127.0.0.1:5080), the request goes to that address
+    /// with the same path; unset, the URL is used as written.
+    /// </summary>
+    private static string ServiceUrl(string url)
+    {
+        string root = Environment.GetEnvironmentVariable("SCOREOID_URL");
+        return string.IsNullOrEmpty(root) ? url : root.TrimEnd('/') + new Uri(url).AbsolutePath;
+    }
+
 	public static bool CreatePlayer(string name)
 	{	
         // Sets a process-wide callback in ServicePointManager, so it affects every later HTTPS
@@ -34,7 +44,7 @@ public class LeaderBoards
         
 
         string data = "api_key="+ Scoreoid_API_Key+"&game_id="+ Scoreoid_GameID+"&response=XML&username="+EscapeName(name);
-        string url = "https://api.scoreoid.com/v1/createPlayer";
+        string url = ServiceUrl("https://api.scoreoid.com/v1/createPlayer");
         
         HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(url);
         myHttpWebRequest.KeepAlive = false;
@@ -79,7 +89,7 @@ public class LeaderBoards
 
 
         string data = "api_key=" + Scoreoid_API_Key + "&game_id=" + Scoreoid_GameID + "&response=XML&username="+EscapeName(name);
-        string url = "https://api.scoreoid.com/v1/getPlayer";
+        string url = ServiceUrl("https://api.scoreoid.com/v1/getPlayer");
         UnityEngine.Debug.Log(url);
 
         HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(url);
@@ -117,7 +127,7 @@ public class LeaderBoards
         };
 
         string data = "api_key=" + Scoreoid_API_Key + "&game_id=" + Scoreoid_GameID + "&response=XML&username="+EscapeName(name)+"&score="+score;
-        string url = "https://www.scoreoid.com/api/createScore";			
+        string url = ServiceUrl("https://www.scoreoid.com/api/createScore");			
 		
         HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(url);
         myHttpWebRequest.KeepAlive = false;
@@ -143,7 +153,7 @@ public class LeaderBoards
         };
 
         string data = "api_key=" + Scoreoid_API_Key + "&game_id=" + Scoreoid_GameID + "&response=XML&username="+EscapeName(name)+"&score="+score;
-        string url = "https://api.scoreoid.com/v1/incrementScore";
+        string url = ServiceUrl("https://api.scoreoid.com/v1/incrementScore");
 
         HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(url);
         myHttpWebRequest.KeepAlive = false;
@@ -168,7 +178,7 @@ public static int GetBestScore()
 		};
 
 		string data = "api_key=" + Scoreoid_API_Key + "&game_id=" + Scoreoid_GameID + "&response=XML&field=best_score";
-		string url = "https://api.scoreoid.com/v1/getGameTop";
+		string url = ServiceUrl("https://api.scoreoid.com/v1/getGameTop");
 
 		HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(url);
 		myHttpWebRequest.KeepAlive = false;
