@@ -15,11 +15,11 @@ public static partial class Scenes
         }
         registered = true;
         Engine.AddScene("MainMenu", MainMenu);
-        Engine.AddScene("Hunting-Selection", null);
-        Engine.AddScene("WeaponSelection", null);
-        Engine.AddScene("Levels", null);
-        Engine.AddScene("CrocodileLevels", null);
-        Engine.AddScene("BearLevels", null);
+        Engine.AddScene("Hunting-Selection", HuntingSelection);
+        Engine.AddScene("WeaponSelection", WeaponSelection);
+        Engine.AddScene("Levels", Levels);
+        Engine.AddScene("CrocodileLevels", CrocodileLevels);
+        Engine.AddScene("BearLevels", BearLevels);
         Engine.AddScene("Crocodile", null);
         Engine.AddScene("Bear", null);
         for (int level = 1; level <= 9; level++)

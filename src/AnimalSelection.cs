@@ -130,6 +130,11 @@ public class AnimalSelection : MonoBehaviour {
 			}
 		}
 
+		if (GUI.Button (BackRect, string.Empty, BackStyle))
+		{
+			GetComponent<AudioSource>().Play();
+			Application.LoadLevel("MainMenu");
+		}
 
 		// Animals at index 4 and above unlock only when the animal before them has reached
 		// AppLevelData.Max_Levels in its own PlayerPrefs entry; the first four are always open.
@@ -138,7 +143,7 @@ public class AnimalSelection : MonoBehaviour {
 		{
 			// An unset key reads as 1 here but as 0 in showHideAnimals, so the same animal can
 			// count as different states depending on which read ran last.
-			if(PlayerPrefs.GetInt(Animals[selected_index-1].tag, 1) != AppLevelData.Max_Levels)
+			if(PlayerPrefs.GetInt(Animals[selected_index-1].tag, 1) < AppLevelData.Max_Levels)
 			{
 				Animal_Active_Status = 0;
 			}

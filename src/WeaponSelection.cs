@@ -78,6 +78,11 @@ public class WeaponSelection : MonoBehaviour
             GetComponent<AudioSource>().Play();
             LoadPreviousWeapon();
         }
+        if (GUI.Button(backStyleRect, "", ButtonSkin.customStyles[2]))
+        {
+            GetComponent<AudioSource>().Play();
+            Application.LoadLevel("Hunting-Selection");
+        }
         DisplayWeaponName();
         if (GUI.Button(selectRect, "", ButtonSkin.customStyles[3]))
         {
