@@ -24,7 +24,7 @@ public static partial class Scenes
         Engine.AddScene("Bear", null);
         for (int level = 1; level <= 9; level++)
         {
-            Engine.AddScene(level.ToString(), null);
+            Engine.AddScene(level.ToString(), Land);
         }
     }
 

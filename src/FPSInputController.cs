@@ -104,10 +104,12 @@ public class FPSInputController : MonoBehaviour {
 
         AppLData = AppLevelData.Instance;
         AppLData.ResetData();
+        target = AppLData.target;
+        timeDuration = AppLData.timeDuration;
 	    LevelFailedDialog = false;
 
         Time.timeScale = 1.0f;
-        AppLevelData.UnlockLevels = PlayerPrefs.GetInt(AppLevelData.HuntingAnimalSelected);
+        AppLevelData.UnlockLevels = PlayerPrefs.GetInt(AppLevelData.HuntingAnimalSelected, 1);
         AppLData.ShotPlayed = false;
         AppLData.SetPlayerPos(transform.position);
 
@@ -501,12 +503,12 @@ public class FPSInputController : MonoBehaviour {
             int SavedScore = PlayerPrefs.GetInt(AppLevelData.COINS_KEY, 0);
             int NewScore = AppLData.score + (HeadShots * 20);
             int LastBestScore = PlayerPrefs.GetInt(AppLevelData.BEST_SCORE_KEY, 0);
+            StartCoroutine(CreateScore());
             if (NewScore > LastBestScore)
             {
                 PlayerPrefs.SetInt(AppLevelData.BEST_SCORE_KEY, AppLData.score + (HeadShots * 20));
             }
             PlayerPrefs.Save();
-            StartCoroutine(CreateScore());
             InvokeRepeating("HeadShotsBonus", 2.0f, 0.3f);
         }
         MainGUI.fontSize = 20;
@@ -580,12 +582,12 @@ public class FPSInputController : MonoBehaviour {
             int SavedScore = PlayerPrefs.GetInt(AppLevelData.COINS_KEY, 0);
             int NewScore = AppLData.score + (HeadShots * 20);
             int LastBestScore = PlayerPrefs.GetInt(AppLevelData.BEST_SCORE_KEY, 0);
+            StartCoroutine(CreateScore());
             if (NewScore > LastBestScore)
             {
                 PlayerPrefs.SetInt(AppLevelData.BEST_SCORE_KEY, AppLData.score + (HeadShots * 20));
             }
             PlayerPrefs.Save();
-            StartCoroutine(CreateScore());
             InvokeRepeating("HeadShotsBonus", 2.0f, 0.3f);
         }
         MainGUI.fontSize = 20;

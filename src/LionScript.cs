@@ -349,7 +349,7 @@ public class LionScript : MonoBehaviour
 
         else if (rand >= 4 && rand <= 5)
         {
-            transform.GetComponent<Animation>().CrossFade("junpAttack", 0.3f);
+            transform.GetComponent<Animation>().CrossFade("jumpAttack", 0.3f);
             GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
         }
 
@@ -357,7 +357,7 @@ public class LionScript : MonoBehaviour
         {
 
             GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-            transform.GetComponent<Animation>().CrossFade("clawsAttckCombo", 0.1f);
+            transform.GetComponent<Animation>().CrossFade("clawsAttackCombo", 0.1f);
 
         }
 

@@ -34,8 +34,7 @@ public class RhinoBehaviorManager : MonoBehaviour
 
 	/// <summary>
 	/// Set by the shooting side; while true the animal stops chasing and each frame hands a hit to
-	/// RhinoHealthController. RhinoHealthController clears it on LionBehaviorManager, not on this
-	/// component, after the flinch delay if still alive.
+	/// RhinoHealthController, which clears it after the flinch delay if still alive.
 	/// </summary>
 	public bool is_bullet_hit;
 

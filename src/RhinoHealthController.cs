@@ -91,7 +91,7 @@ public class RhinoHealthController : MonoBehaviour
 		// seconds.
 		if (healthBarShowTime > Time.time && !Application.isLoadingLevel)
         {
-            GUI.Label (new Rect (SW*0.3f, SH*0.01f, SW*0.25f, SW*0.04f), "Lion Health",fontStyle);
+            GUI.Label (new Rect (SW*0.3f, SH*0.01f, SW*0.25f, SW*0.04f), "Rhino Health",fontStyle);
             GUI.Label (healthBarBGRect, string.Empty, healthBarBG);
             GUI.Label (new Rect (SW*0.23f, SH*0.06f, currentHealth, SW*0.028f), string.Empty, healthBarSlider);
         }
@@ -144,7 +144,7 @@ public class RhinoHealthController : MonoBehaviour
 		if (currentHealth > 0)
 		{
 			// Clearing this flag lets the chase resume and re-arms the flinch for the next hit.
-			gameObject.GetComponent<LionBehaviorManager>().is_bullet_hit = false;
+			gameObject.GetComponent<RhinoBehaviorManager>().is_bullet_hit = false;
 			GetComponent<Animation>().Play ("run");
 			isInjured = false;
 		}

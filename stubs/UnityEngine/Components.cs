@@ -118,7 +118,7 @@ namespace UnityEngine
     public class Animation : Behaviour, IEnumerable
     {
         internal List<AnimationState> states = new List<AnimationState>();
-        readonly Queue<string> queued = new Queue<string>();
+        Queue<string> queued = new Queue<string>();
         public AnimationClip clip;
         public WrapMode wrapMode;
 
@@ -209,6 +209,13 @@ namespace UnityEngine
         public IEnumerator GetEnumerator()
         {
             return states.GetEnumerator();
+        }
+
+        // A copy made by Instantiate plays on its own states, as in Unity.
+        internal void CopyStates()
+        {
+            states = states.Select(s => new AnimationState { clip = s.clip, name = s.name, wrapMode = s.wrapMode, time = s.time, speed = s.speed, enabled = s.enabled }).ToList();
+            queued = new Queue<string>(queued);
         }
 
         internal void Tick(float deltaTime)

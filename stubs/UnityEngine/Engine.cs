@@ -149,6 +149,10 @@ namespace UnityEngine
             {
                 Component copy = (Component)c.ShallowCopy();
                 copy.gameObject = clone;
+                if (copy is Animation animation)
+                {
+                    animation.CopyStates();
+                }
                 if (copy is MonoBehaviour b)
                 {
                     b.awoken = false;
@@ -338,7 +342,7 @@ namespace UnityEngine
             Triggers();
             foreach (MonoBehaviour b in Behaviours())
             {
-                if (b.enabled && Alive(b))
+                if (b.enabled && b.started && Alive(b))
                 {
                     Send(b, "Update", null);
                 }
@@ -380,7 +384,7 @@ namespace UnityEngine
             GUI.BeginFrame();
             foreach (MonoBehaviour b in Behaviours())
             {
-                if (b.enabled && Alive(b))
+                if (b.enabled && b.started && Alive(b))
                 {
                     Send(b, "OnGUI", null);
                 }

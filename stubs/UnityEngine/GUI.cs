@@ -117,7 +117,9 @@ namespace UnityEngine
             Rect screen = Record("slider", position, null, value.ToString("0.##"));
             if (click.HasValue && screen.Contains(click.Value))
             {
-                value = topValue + (bottomValue - topValue) * (click.Value.y - screen.y) / screen.height;
+                // The click centres the thumb (12 pixels tall, as Unity's), so within half a thumb
+                // of an end the value is that end's.
+                value = topValue + (bottomValue - topValue) * Mathf.Clamp01((click.Value.y - screen.y - 6f) / (screen.height - 12f));
                 click = null;
             }
             return value;

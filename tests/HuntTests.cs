@@ -1,0 +1,203 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class HuntTests
+{
+    // Opens a level of the hunt as the menus do, with a long round unless told otherwise.
+    static FPSInputController Hunt(string animal, string level, int seconds = 360)
+    {
+        AppLevelData.HuntingAnimalSelected = animal;
+        AppLevelData.Instance.SetTarget(13);
+        AppLevelData.Instance.SetTimeDuration(seconds);
+        Game.Start(level);
+        return GameObject.Find("Player").GetComponent<FPSInputController>();
+    }
+
+    // Turns the player toward the object by drags in the aim zone (10 pixels a degree), then taps
+    // the shoot button.
+    static void Shoot(GameObject target)
+    {
+        Transform player = GameObject.Find("Player").transform;
+        Vector3 p = target.transform.position;
+        float turn = Mathf.Atan2(p.x, p.z) * Mathf.Rad2Deg - (player.eulerAngles.y > 180 ? player.eulerAngles.y - 360 : player.eulerAngles.y);
+        for (float step; Mathf.Abs(turn) > 0.01f; turn -= step)
+        {
+            step = Mathf.Clamp(turn, -30, 30);
+            Engine.Drag(320, 400, 320 + step * 10, 400, 0.2f);
+        }
+        Game.Press("ShootBtnStyle");
+    }
+
+    static GameObject Nearest(string tag)
+    {
+        return GameObject.FindGameObjectsWithTag(tag).Where(a => !a.GetComponent<StagScript>().is_bullet_hit).OrderBy(a => a.transform.position.magnitude).First();
+    }
+
+    [Fact]
+    public void StagLevelOneCompletesAndUnlocksTheNext()
+    {
+        FPSInputController hunt = Hunt("Stag", "1");
+        Shoot(Nearest("Stag"));
+        Assert.Equal(3, PlayerPrefs.GetInt(AppLevelData.CASH_EARNED));
+        Assert.Equal(0f, AppLevelData.Instance.Killed);
+        Engine.Wait(1);
+        Assert.Equal(1f, AppLevelData.Instance.Killed);
+        Shoot(Nearest("Stag"));
+        Engine.Wait(1.1f);
+        Shoot(Nearest("Stag"));
+        Engine.Wait(1.1f);
+        Assert.Equal(3f, AppLevelData.Instance.Killed);
+        Assert.Equal(0f, AppLevelData.Missed);
+        Assert.Equal(9, PlayerPrefs.GetInt(AppLevelData.CASH_EARNED));
+        Assert.Equal(2, PlayerPrefs.GetInt("Stag"));
+        Engine.Wait(2.5f);
+        Assert.False(hunt.LevelCompletedDialog);
+        Engine.Wait(0.6f);
+        Assert.True(hunt.LevelCompletedDialog);
+        Assert.Equal(0f, Time.timeScale);
+        Game.Press("PDNextBtnStyle");
+        Assert.Equal("2", Application.loadedLevelName);
+        Assert.Equal(5f, AppLevelData.AnimalCount);
+    }
+
+    [Fact]
+    public void MissesCountdownAndPause()
+    {
+        Hunt("Stag", "1");
+        Engine.Drag(320, 600, 320, 300, 0.2f);
+        for (int i = 1; i <= 5; i++)
+        {
+            Assert.False(FPSInputController.LevelFailedDialog);
+            Game.Press("ShootBtnStyle");
+            Assert.Equal(i, AppLevelData.Missed);
+        }
+        Engine.Step();
+        Assert.True(FPSInputController.LevelFailedDialog);
+        Assert.Contains(Engine.Drawn, e => e.style == "RestartBtnStyle");
+
+        Hunt("Stag", "1", 10);
+        Game.Press("PauseBtnStyle");
+        Assert.Equal(0f, Time.timeScale);
+        Game.Press("PDResumeBtnStyle");
+        Assert.Equal(1f, Time.timeScale);
+        Engine.Wait(8.5f);
+        Assert.False(FPSInputController.LevelFailedDialog);
+        Engine.Wait(0.5f);
+        Assert.True(FPSInputController.LevelFailedDialog);
+    }
+
+    [Fact]
+    public void ZoomRifleChangePauseMenus()
+    {
+        Hunt("Stag", "1");
+        Engine.Wait(6);
+        Camera view = GameObject.Find("PlayerCamera").GetComponent<Camera>();
+        Game.Press("ZoomBtnStyle");
+        Assert.Equal(40f, view.fieldOfView);
+        Engine.Click(1216, 220);
+        Engine.Wait(1);
+        Assert.Equal(10f, view.fieldOfView);
+        Game.Press("ZoomBtnStyle");
+        Assert.Equal(60f, view.fieldOfView);
+        Assert.DoesNotContain(Engine.Drawn, e => e.kind == "slider");
+
+        Game.Press("GunChangeStyle");
+        GameObject rifle = GameObject.Find("Rifle2");
+        Assert.Null(GameObject.Find("Rifle1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("selectedWeapon"));
+        Game.Press("ShootBtnStyle");
+        Assert.True(rifle.GetComponent<Animation>().IsPlaying("Fire"));
+        Engine.Wait(0.6f);
+        Assert.True(rifle.GetComponent<Animation>().IsPlaying("Reload"));
+
+        Engine.Wait(2);
+        Game.Press("PauseBtnStyle");
+        Game.Press("PDRestartBtnStyle");
+        Assert.Equal("1", Application.loadedLevelName);
+        Assert.True(Time.timeSinceLevelLoad < 0.1f);
+        Assert.NotNull(GameObject.Find("Rifle2"));
+        Game.Press("PauseBtnStyle");
+        Game.Press("PDMenuBtnStyle");
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    // Level "1": the lions hold until the first shot, then charge; a hit drains health and stops
+    // the lion for 6 s, a second one kills it for 100 and a kill 2 s later.
+    [Fact]
+    public void LionsChargeAfterTheFirstShotAndFallToTwoHits()
+    {
+        FPSInputController hunt = Hunt("Lion", "1");
+        GameObject lion = GameObject.Find("LION"), lioness = GameObject.Find("LIONESS");
+        Vector3 start = lioness.transform.position;
+        Engine.Wait(6);
+        Assert.Equal(start, lioness.transform.position);
+        Shoot(lion);
+        LionHealthController health = lion.GetComponent<LionHealthController>();
+        Assert.True(lion.GetComponent<LionBehaviorManager>().is_bullet_hit);
+        Assert.True(lion.GetComponent<Animation>().IsPlaying("getHit"));
+        Shoot(lioness);
+        Assert.Contains(Engine.Drawn, e => e.text == "Lion Health");
+        Assert.True(lioness.transform.position.z < start.z);
+        Engine.Wait(5.5f);
+        Assert.True(health.currentHealth < health.maxHeath / 2 && health.currentHealth > 0);
+        Engine.Wait(0.3f);
+        Assert.False(lion.GetComponent<LionBehaviorManager>().is_bullet_hit);
+        Assert.True(lion.GetComponent<Animation>().IsPlaying("run"));
+        Shoot(lion);
+        Shoot(lioness);
+        Engine.Wait(3);
+        Assert.True(health.isDeath);
+        Assert.Equal(200, PlayerPrefs.GetInt(AppLevelData.CASH_EARNED));
+        Engine.Wait(2);
+        Assert.Equal(2f, AppLevelData.Instance.Killed);
+        Engine.Wait(3);
+        Assert.True(hunt.LevelCompletedDialog);
+        Assert.Equal(2, PlayerPrefs.GetInt("Lion"));
+    }
+
+    [Fact]
+    public void LionReachingTheStagFailsTwoSecondsLater()
+    {
+        Hunt("Lion", "2");
+        GameObject lion = GameObject.Find("LION"), stag = GameObject.Find("STAG");
+        while (Vector3.Distance(lion.transform.position, stag.transform.position) >= 3)
+        {
+            Engine.Step();
+        }
+        Assert.True(Time.timeSinceLevelLoad < 40);
+        Engine.Wait(1.9f);
+        Assert.False(FPSInputController.LevelFailedDialog);
+        Engine.Wait(0.2f);
+        Assert.True(FPSInputController.LevelFailedDialog);
+    }
+
+    // The rhino charges the player; a hit stops it and drains "Rhino Health", it resumes after
+    // 6 s, and a second hit kills it.
+    [Fact]
+    public void RhinoHitRecoversThenDies()
+    {
+        FPSInputController hunt = Hunt("Rhino", "1");
+        GameObject rhino = GameObject.FindGameObjectWithTag("Rhino");
+        RhinoBehaviorManager charge = rhino.GetComponent<RhinoBehaviorManager>();
+        Engine.Wait(16);
+        Shoot(rhino);
+        Assert.True(charge.is_bullet_hit);
+        Engine.Step();
+        Assert.Contains(Engine.Drawn, e => e.text == "Rhino Health");
+        Vector3 stopped = rhino.transform.position;
+        Engine.Wait(5.8f);
+        Assert.Equal(stopped, rhino.transform.position);
+        Engine.Wait(0.4f);
+        Assert.False(charge.is_bullet_hit);
+        Assert.NotEqual(stopped, rhino.transform.position);
+        Shoot(rhino);
+        Engine.Wait(2.5f);
+        Assert.True(rhino.GetComponent<RhinoHealthController>().isDeath);
+        Assert.Equal(100, PlayerPrefs.GetInt(AppLevelData.CASH_EARNED));
+        Engine.Wait(5.5f);
+        Assert.Equal(1f, AppLevelData.Instance.Killed);
+        Assert.True(hunt.LevelCompletedDialog);
+    }
+}
