@@ -4,31 +4,6 @@ using Xunit;
 
 public class HuntTests
 {
-    // Opens a level of the hunt as the menus do, with a long round unless told otherwise.
-    static FPSInputController Hunt(string animal, string level, int seconds = 360)
-    {
-        AppLevelData.HuntingAnimalSelected = animal;
-        AppLevelData.Instance.SetTarget(13);
-        AppLevelData.Instance.SetTimeDuration(seconds);
-        Game.Start(level);
-        return GameObject.Find("Player").GetComponent<FPSInputController>();
-    }
-
-    // Turns the player toward the object by drags in the aim zone (10 pixels a degree), then taps
-    // the shoot button.
-    static void Shoot(GameObject target)
-    {
-        Transform player = GameObject.Find("Player").transform;
-        Vector3 p = target.transform.position;
-        float turn = Mathf.Atan2(p.x, p.z) * Mathf.Rad2Deg - (player.eulerAngles.y > 180 ? player.eulerAngles.y - 360 : player.eulerAngles.y);
-        for (float step; Mathf.Abs(turn) > 0.01f; turn -= step)
-        {
-            step = Mathf.Clamp(turn, -30, 30);
-            Engine.Drag(320, 400, 320 + step * 10, 400, 0.2f);
-        }
-        Game.Press("ShootBtnStyle");
-    }
-
     static GameObject Nearest(string tag)
     {
         return GameObject.FindGameObjectsWithTag(tag).Where(a => !a.GetComponent<StagScript>().is_bullet_hit).OrderBy(a => a.transform.position.magnitude).First();
@@ -37,15 +12,15 @@ public class HuntTests
     [Fact]
     public void StagLevelOneCompletesAndUnlocksTheNext()
     {
-        FPSInputController hunt = Hunt("Stag", "1");
-        Shoot(Nearest("Stag"));
+        FPSInputController hunt = Game.Hunt("Stag", "1");
+        Game.Shoot(Nearest("Stag"));
         Assert.Equal(3, PlayerPrefs.GetInt(AppLevelData.CASH_EARNED));
         Assert.Equal(0f, AppLevelData.Instance.Killed);
         Engine.Wait(1);
         Assert.Equal(1f, AppLevelData.Instance.Killed);
-        Shoot(Nearest("Stag"));
+        Game.Shoot(Nearest("Stag"));
         Engine.Wait(1.1f);
-        Shoot(Nearest("Stag"));
+        Game.Shoot(Nearest("Stag"));
         Engine.Wait(1.1f);
         Assert.Equal(3f, AppLevelData.Instance.Killed);
         Assert.Equal(0f, AppLevelData.Missed);
@@ -64,7 +39,7 @@ public class HuntTests
     [Fact]
     public void MissesCountdownAndPause()
     {
-        Hunt("Stag", "1");
+        Game.Hunt("Stag", "1");
         Engine.Drag(320, 600, 320, 300, 0.2f);
         for (int i = 1; i <= 5; i++)
         {
@@ -76,7 +51,7 @@ public class HuntTests
         Assert.True(FPSInputController.LevelFailedDialog);
         Assert.Contains(Engine.Drawn, e => e.style == "RestartBtnStyle");
 
-        Hunt("Stag", "1", 10);
+        Game.Hunt("Stag", "1", 10);
         Game.Press("PauseBtnStyle");
         Assert.Equal(0f, Time.timeScale);
         Game.Press("PDResumeBtnStyle");
@@ -90,7 +65,7 @@ public class HuntTests
     [Fact]
     public void ZoomRifleChangePauseMenus()
     {
-        Hunt("Stag", "1");
+        Game.Hunt("Stag", "1");
         Engine.Wait(6);
         Camera view = GameObject.Find("PlayerCamera").GetComponent<Camera>();
         Game.Press("ZoomBtnStyle");
@@ -128,16 +103,16 @@ public class HuntTests
     [Fact]
     public void LionsChargeAfterTheFirstShotAndFallToTwoHits()
     {
-        FPSInputController hunt = Hunt("Lion", "1");
+        FPSInputController hunt = Game.Hunt("Lion", "1");
         GameObject lion = GameObject.Find("LION"), lioness = GameObject.Find("LIONESS");
         Vector3 start = lioness.transform.position;
         Engine.Wait(6);
         Assert.Equal(start, lioness.transform.position);
-        Shoot(lion);
+        Game.Shoot(lion);
         LionHealthController health = lion.GetComponent<LionHealthController>();
         Assert.True(lion.GetComponent<LionBehaviorManager>().is_bullet_hit);
         Assert.True(lion.GetComponent<Animation>().IsPlaying("getHit"));
-        Shoot(lioness);
+        Game.Shoot(lioness);
         Assert.Contains(Engine.Drawn, e => e.text == "Lion Health");
         Assert.True(lioness.transform.position.z < start.z);
         Engine.Wait(5.5f);
@@ -145,8 +120,8 @@ public class HuntTests
         Engine.Wait(0.3f);
         Assert.False(lion.GetComponent<LionBehaviorManager>().is_bullet_hit);
         Assert.True(lion.GetComponent<Animation>().IsPlaying("run"));
-        Shoot(lion);
-        Shoot(lioness);
+        Game.Shoot(lion);
+        Game.Shoot(lioness);
         Engine.Wait(3);
         Assert.True(health.isDeath);
         Assert.Equal(200, PlayerPrefs.GetInt(AppLevelData.CASH_EARNED));
@@ -160,7 +135,7 @@ public class HuntTests
     [Fact]
     public void LionReachingTheStagFailsTwoSecondsLater()
     {
-        Hunt("Lion", "2");
+        Game.Hunt("Lion", "2");
         GameObject lion = GameObject.Find("LION"), stag = GameObject.Find("STAG");
         while (Vector3.Distance(lion.transform.position, stag.transform.position) >= 3)
         {
@@ -178,11 +153,11 @@ public class HuntTests
     [Fact]
     public void RhinoHitRecoversThenDies()
     {
-        FPSInputController hunt = Hunt("Rhino", "1");
+        FPSInputController hunt = Game.Hunt("Rhino", "1");
         GameObject rhino = GameObject.FindGameObjectWithTag("Rhino");
         RhinoBehaviorManager charge = rhino.GetComponent<RhinoBehaviorManager>();
         Engine.Wait(16);
-        Shoot(rhino);
+        Game.Shoot(rhino);
         Assert.True(charge.is_bullet_hit);
         Engine.Step();
         Assert.Contains(Engine.Drawn, e => e.text == "Rhino Health");
@@ -192,7 +167,7 @@ public class HuntTests
         Engine.Wait(0.4f);
         Assert.False(charge.is_bullet_hit);
         Assert.NotEqual(stopped, rhino.transform.position);
-        Shoot(rhino);
+        Game.Shoot(rhino);
         Engine.Wait(2.5f);
         Assert.True(rhino.GetComponent<RhinoHealthController>().isDeath);
         Assert.Equal(100, PlayerPrefs.GetInt(AppLevelData.CASH_EARNED));

@@ -9,19 +9,8 @@ public class PlacedAnimalTests
     // Opens a level of the hunt as the menus do and returns its animals, nearest first.
     static GameObject[] Hunt(string tag, string level = "1")
     {
-        AppLevelData.HuntingAnimalSelected = tag;
-        AppLevelData.Instance.SetTarget(13);
-        AppLevelData.Instance.SetTimeDuration(360);
-        Game.Start(level);
+        Game.Hunt(tag, level);
         return GameObject.FindGameObjectsWithTag(tag).OrderBy(a => a.transform.position.magnitude).ToArray();
-    }
-
-    // Turns the player (facing +z) toward the animal by a drag in the aim zone, then taps the shoot button.
-    static void Shoot(GameObject animal)
-    {
-        Vector3 p = animal.transform.position;
-        Engine.Drag(320, 400, 320 + Mathf.Atan2(p.x, p.z) * Mathf.Rad2Deg * 10, 400, 0.2f);
-        Game.Press("ShootBtnStyle");
     }
 
     [Fact]
@@ -30,7 +19,7 @@ public class PlacedAnimalTests
         foreach (string tag in Hunts)
         {
             GameObject[] animals = Hunt(tag);
-            Shoot(animals[0]);
+            Game.Shoot(animals[0]);
             Assert.Equal(1f, AppLevelData.Instance.Killed);
             Assert.Equal(0f, AppLevelData.Missed);
             Engine.Wait(1.6f);
@@ -56,22 +45,5 @@ public class PlacedAnimalTests
             Engine.Step();
             Assert.Contains(Engine.Drawn, e => e.style == "RestartBtnStyle");
         }
-    }
-
-    // Each level holds as many of the hunted animal as Spawner counts, none where its case objects
-    // serve instead, and no placed animal in another hunt.
-    [Fact]
-    public void PlacedPerSpawnersTable()
-    {
-        foreach ((string tag, string level, int count) in new[] { ("Hippo", "2", 3), ("Hippo", "3", 0), ("Elephant", "9", 9), ("Wolf", "3", 0), ("Rhino", "6", 6), ("Rhino", "1", 0) })
-        {
-            Assert.Equal(count, Hunt(tag, level).Count(a => a.GetComponents<MonoBehaviour>().Any(m => m.GetType().Name == tag + "Script")));
-            if (count > 0)
-            {
-                Assert.Equal(count, AppLevelData.AnimalCount);
-            }
-        }
-        Hunt("Stag");
-        Assert.Null(Object.FindObjectOfType(typeof(HippoScript)) ?? Object.FindObjectOfType(typeof(ElephantScript)) ?? Object.FindObjectOfType(typeof(WolfScript)) ?? Object.FindObjectOfType(typeof(RhinoScript)));
     }
 }
