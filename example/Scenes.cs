@@ -20,8 +20,8 @@ public static partial class Scenes
         Engine.AddScene("Levels", Levels);
         Engine.AddScene("CrocodileLevels", CrocodileLevels);
         Engine.AddScene("BearLevels", BearLevels);
-        Engine.AddScene("Crocodile", null);
-        Engine.AddScene("Bear", null);
+        Engine.AddScene("Crocodile", Crocodile);
+        Engine.AddScene("Bear", Bear);
         for (int level = 1; level <= 9; level++)
         {
             Engine.AddScene(level.ToString(), Land);

@@ -328,8 +328,8 @@ public class CrocodileBehaviorManager : MonoBehaviour
 		// else if last hit is by bullet
 		else if (is_bullet_hit)
 		{
-			// While hit, the flag is written again every frame, and all movement stops for good
-			// because nothing here clears is_bullet_hit.
+			// While hit, the flag is written again every frame, and movement stops until
+			// CrocodileHealthController clears is_bullet_hit.
 			gameObject.GetComponent<CrocodileHealthController>().isShootbyPlayer = true;
 		}	
 	}

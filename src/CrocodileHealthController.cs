@@ -118,9 +118,8 @@ public class CrocodileHealthController : MonoBehaviour
 		GetComponent<Rigidbody>().useGravity = true;
 		Destroy(gameObject, 5.0f);
 		
-		// Reads the unlocked level, not the level being played, so the respawn depends on progress
-		// alone.
-		int crocodileLevel = PlayerPrefs.GetInt("CrocodileLevel", 1);
+		// Reads the level being played: on level 2 the first death brings the second crocodile.
+		int crocodileLevel = PlayerPrefs.GetInt("CurrentCrocodileLevel", 1);
 		
 		if(crocodileLevel == 2)
 		{
@@ -145,9 +144,8 @@ public class CrocodileHealthController : MonoBehaviour
 		yield return new WaitForSeconds(3);
 		if(currentHealth > 0)
 		{
-			// Requires a LionBehaviorManager on the same object; clearing its hit flag lets it
-			// move again.
-			gameObject.GetComponent<LionBehaviorManager>().is_bullet_hit = false;
+			// Clearing the behaviour's hit flag lets it move again.
+			gameObject.GetComponent<CrocodileBehaviorManager>().is_bullet_hit = false;
 			GetComponent<Animation>().Play("run");
 			isInjured = false;
 		}

@@ -46,9 +46,9 @@ public class PigBehaviorCrocodileLevel : MonoBehaviour
 			GetComponent<AudioSource>().volume = 0;
 		}
 		
-		// Reads "CrocodileLevel" with a default of 1; any level other than 7, 8 or 9 leaves the
-		// pig where the scene put it and it never moves.
-		currentLevel = PlayerPrefs.GetInt("CrocodileLevel",1);
+		// Reads "CurrentCrocodileLevel" with a default of 1; any level other than 7, 8 or 9 leaves
+		// the pig where the scene put it and it never moves.
+		currentLevel = PlayerPrefs.GetInt("CurrentCrocodileLevel",1);
 		
 		if(currentLevel==7){
 			StartLevelSevenBehavior();

@@ -61,8 +61,6 @@ public class StagBehaviorCrocodileLevel : MonoBehaviour
 		
 		deathSound = Resources.Load("Deer-hit") as AudioClip;
 		
-		// This uses the key "CurrentCrocodileLevel", not the pig's "CrocodileLevel", so the two
-		// animals can read different levels.
 		currentLevel = PlayerPrefs.GetInt("CurrentCrocodileLevel",1);
 		
 		if(currentLevel==3){
@@ -349,7 +347,7 @@ public class StagBehaviorCrocodileLevel : MonoBehaviour
 	
 	IEnumerator WaitToPlaySound(){
 		yield return new WaitForSeconds(1);
-		((Component)Camera.current).GetComponent<AudioSource>().PlayOneShot(deathSound);
+		((Component)Camera.main).GetComponent<AudioSource>().PlayOneShot(deathSound);
 		print("Audio Played...!!!");
 	}
 	
