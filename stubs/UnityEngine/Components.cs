@@ -276,7 +276,20 @@ namespace UnityEngine
 
     public class AudioListener : Behaviour
     {
-        public static bool pause;
+        static bool paused;
+
+        public static bool pause
+        {
+            get { return paused; }
+            set
+            {
+                if (value != paused)
+                {
+                    Engine.Out.WriteLine("[audio] listener " + (value ? "paused" : "resumed"));
+                }
+                paused = value;
+            }
+        }
     }
 
     public class Camera : Behaviour
