@@ -1,9 +1,8 @@
-// Small replacement for the LeanTween tweening library: only what MainMenu calls. A rect with an
-// alpha, and an alpha tween; a tween of time 0 sets the alpha at once, a longer one on the frames
-// after, in steps of the engine's frame.
+// Small replacement for the LeanTween tweening library: only what MainMenu calls, a rect with an
+// alpha and an alpha tween. MainMenu's one tween lasts 0 s, so the alpha is set at once.
 using UnityEngine;
 
-public enum LeanTweenType { linear, easeOutQuad }
+public enum LeanTweenType { easeOutQuad }
 
 public class LTRect
 {
@@ -18,11 +17,8 @@ public class LTRect
 
 public class LTDescr
 {
-    public LeanTweenType ease;
-
     public LTDescr setEase(LeanTweenType easeType)
     {
-        ease = easeType;
         return this;
     }
 }
@@ -31,41 +27,7 @@ public static class LeanTween
 {
     public static LTDescr alpha(LTRect ltRect, float to, float time)
     {
-        if (time <= 0f)
-        {
-            ltRect.alpha = to;
-        }
-        else
-        {
-            new GameObject("LeanTween").AddComponent<AlphaTween>().Begin(ltRect, to, time);
-        }
+        ltRect.alpha = to;
         return new LTDescr();
-    }
-
-    class AlphaTween : MonoBehaviour
-    {
-        LTRect target;
-        float from;
-        float to;
-        float duration;
-        float passed;
-
-        public void Begin(LTRect ltRect, float to, float time)
-        {
-            target = ltRect;
-            from = ltRect.alpha;
-            this.to = to;
-            duration = time;
-        }
-
-        void Update()
-        {
-            passed += Time.deltaTime;
-            target.alpha = Mathf.Lerp(from, to, passed / duration);
-            if (passed >= duration)
-            {
-                Destroy(gameObject);
-            }
-        }
     }
 }

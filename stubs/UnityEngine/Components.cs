@@ -73,7 +73,6 @@ namespace UnityEngine
         public bool isKinematic;
         public bool useGravity = true;
         public RigidbodyConstraints constraints;
-        public Vector3 velocity;
     }
 
     public class Renderer : Component
@@ -109,10 +108,7 @@ namespace UnityEngine
         public string name;
         public WrapMode wrapMode;
         public float time;
-        public float speed = 1f;
         public bool enabled;
-
-        public float length { get { return clip.length; } }
     }
 
     public class Animation : Behaviour, IEnumerable
@@ -198,14 +194,6 @@ namespace UnityEngine
             return state != null && state.enabled;
         }
 
-        public void Stop()
-        {
-            foreach (AnimationState s in states)
-            {
-                s.enabled = false;
-            }
-        }
-
         public IEnumerator GetEnumerator()
         {
             return states.GetEnumerator();
@@ -214,7 +202,7 @@ namespace UnityEngine
         // A copy made by Instantiate plays on its own states, as in Unity.
         internal void CopyStates()
         {
-            states = states.Select(s => new AnimationState { clip = s.clip, name = s.name, wrapMode = s.wrapMode, time = s.time, speed = s.speed, enabled = s.enabled }).ToList();
+            states = states.Select(s => new AnimationState { clip = s.clip, name = s.name, wrapMode = s.wrapMode, time = s.time, enabled = s.enabled }).ToList();
             queued = new Queue<string>(queued);
         }
 
@@ -222,9 +210,9 @@ namespace UnityEngine
         {
             foreach (AnimationState s in states.Where(s => s.enabled).ToList())
             {
-                s.time += deltaTime * s.speed;
+                s.time += deltaTime;
                 WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-                if (s.time >= s.length && (mode == WrapMode.Default || mode == WrapMode.Once))
+                if (s.time >= s.clip.length && (mode == WrapMode.Default || mode == WrapMode.Once))
                 {
                     s.enabled = false;
                     if (queued.Count > 0)
@@ -260,11 +248,6 @@ namespace UnityEngine
         }
 
         public void Pause()
-        {
-            isPlaying = false;
-        }
-
-        public void Stop()
         {
             isPlaying = false;
         }
@@ -306,7 +289,6 @@ namespace UnityEngine
 
     public class GUITexture : Behaviour
     {
-        public Texture texture;
         public Rect pixelInset;
     }
 }

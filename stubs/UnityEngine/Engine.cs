@@ -482,13 +482,12 @@ namespace UnityEngine
         {
             Input.frameKey = key;
             Input.mouseHeld = held;
-            Input.mouseDown = down;
             GUI.click = down ? gui : null;
             if (gui.HasValue)
             {
                 Vector2 p = new Vector2(gui.Value.x, Screen.height - gui.Value.y);
                 Input.mousePosition = p;
-                Input.frameTouches = new[] { new Touch { position = p, deltaPosition = delta, phase = phase, tapCount = 1 } };
+                Input.frameTouches = new[] { new Touch { position = p, deltaPosition = delta, phase = phase } };
             }
             else
             {

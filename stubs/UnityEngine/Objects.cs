@@ -314,17 +314,6 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
-        public Vector3 right { get { return rotation * Vector3.right; } }
-
-        public Vector3 up { get { return rotation * Vector3.up; } }
-
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         public void Translate(Vector3 translation)
         {
             position += rotation * translation;
@@ -353,8 +342,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled { get; set; } = true;
-
-        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour

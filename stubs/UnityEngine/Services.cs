@@ -21,11 +21,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     public enum KeyCode { None = 0, Space = 32, G = 103, Escape = 27 }
@@ -35,11 +33,8 @@ namespace UnityEngine
         internal static Touch[] frameTouches = new Touch[0];
         internal static KeyCode frameKey;
         internal static bool mouseHeld;
-        internal static bool mouseDown;
 
         public static int touchCount { get { return frameTouches.Length; } }
-
-        public static Touch[] touches { get { return frameTouches; } }
 
         public static Touch GetTouch(int index)
         {
@@ -51,11 +46,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button)
         {
             return button == 0 && mouseHeld;
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return button == 0 && mouseDown;
         }
 
         public static bool GetKeyDown(KeyCode key)
