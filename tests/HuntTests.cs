@@ -36,6 +36,28 @@ public class HuntTests
         Assert.Equal(5f, AppLevelData.AnimalCount);
     }
 
+    // The intro sweep shows the hunt from the trailer camera, then hands back to the player; the
+    // scenery herd grazes through it and runs off after; Escape leaves for the level menu.
+    [Fact]
+    public void IntroSweepThenTheHerdRunsOffAndEscapeLeaves()
+    {
+        Game.Hunt("Stag", "2");
+        Engine.Wait(1);
+        Assert.True(Trailer.isGameTrailer);
+        Assert.Null(GameObject.Find("PlayerCamera"));
+        Animation herd = GameObject.Find("otherStag").GetComponent<Animation>();
+        Assert.False(herd.IsPlaying("run"));
+        for (int i = 0; i < 30 * 50 && Trailer.isGameTrailer; i++)
+        {
+            Engine.Step();
+        }
+        Engine.Step();
+        Assert.NotNull(GameObject.Find("PlayerCamera"));
+        Assert.True(herd.IsPlaying("run"));
+        Engine.Key(KeyCode.Escape);
+        Assert.Equal("Levels", Application.loadedLevelName);
+    }
+
     [Fact]
     public void MissesCountdownAndPause()
     {

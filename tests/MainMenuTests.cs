@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -27,5 +28,30 @@ public class MainMenuTests
         Game.Start();
         Game.Press("ExitBtnStyle");
         Assert.True(Engine.HasQuit);
+    }
+
+    [Fact]
+    public void DisplayAdOnTheMenuInterstitialWhenARoundFails()
+    {
+        Game.Start();
+        Assert.Contains("[ad] show display ad", Game.Output.ToString());
+        Game.Hunt("Stag", "1", 2);
+        Assert.DoesNotContain("[ad] show interstitial", Game.Output.ToString());
+        Engine.Wait(2);
+        Assert.True(FPSInputController.LevelFailedDialog);
+        Assert.Contains("[ad] show interstitial", Game.Output.ToString());
+    }
+
+    [Fact]
+    public void ScreenshotOnGCountsItsFiles()
+    {
+        Game.Start();
+        Engine.Key(KeyCode.G);
+        Engine.Key(KeyCode.G);
+        Assert.Equal(2, PlayerPrefs.GetInt("number"));
+        Assert.Contains("ScreenShot-1280X720-0.png", Game.Output.ToString());
+        Assert.Contains("ScreenShot-640X1136-1.png", Game.Output.ToString());
+        File.Delete("ScreenShot-1280X720-0.png");
+        File.Delete("ScreenShot-640X1136-1.png");
     }
 }
