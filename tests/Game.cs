@@ -29,6 +29,16 @@ static class Game
         }
     }
 
+    // Runs frames until the condition holds, for at most the given seconds, and asserts it.
+    public static void WaitFor(Func<bool> condition, float seconds)
+    {
+        for (int i = 0; i < seconds * 50 && !condition(); i++)
+        {
+            Engine.Step();
+        }
+        Assert.True(condition());
+    }
+
     public static void Press(string name)
     {
         Assert.True(Engine.Press(name), name + " is not on the screen");

@@ -47,10 +47,7 @@ public class HuntTests
         Assert.Null(GameObject.Find("PlayerCamera"));
         Animation herd = GameObject.Find("otherStag").GetComponent<Animation>();
         Assert.False(herd.IsPlaying("run"));
-        for (int i = 0; i < 30 * 50 && Trailer.isGameTrailer; i++)
-        {
-            Engine.Step();
-        }
+        Game.WaitFor(() => !Trailer.isGameTrailer, 30);
         Engine.Step();
         Assert.NotNull(GameObject.Find("PlayerCamera"));
         Assert.True(herd.IsPlaying("run"));
@@ -159,11 +156,7 @@ public class HuntTests
     {
         Game.Hunt("Lion", "2");
         GameObject lion = GameObject.Find("LION"), stag = GameObject.Find("STAG");
-        while (Vector3.Distance(lion.transform.position, stag.transform.position) >= 3)
-        {
-            Engine.Step();
-        }
-        Assert.True(Time.timeSinceLevelLoad < 40);
+        Game.WaitFor(() => Vector3.Distance(lion.transform.position, stag.transform.position) < 3, 40);
         Engine.Wait(1.9f);
         Assert.False(FPSInputController.LevelFailedDialog);
         Engine.Wait(0.2f);

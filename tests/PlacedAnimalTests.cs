@@ -37,10 +37,7 @@ public class PlacedAnimalTests
         foreach (string tag in Hunts)
         {
             GameObject[] animals = Hunt(tag);
-            for (int i = 0; i < 40 * 50 && !FPSInputController.LevelFailedDialog; i++)
-            {
-                Engine.Step();
-            }
+            Game.WaitFor(() => FPSInputController.LevelFailedDialog, 40);
             Assert.True(animals[0].transform.position.magnitude < 5f, tag);
             Engine.Step();
             Assert.Contains(Engine.Drawn, e => e.style == "RestartBtnStyle");

@@ -24,17 +24,8 @@ public class WaterHuntTests
     static void Intro()
     {
         Engine.Wait(1);
-        WaitFor(() => !Trailer.isGameTrailer, 15);
+        Game.WaitFor(() => !Trailer.isGameTrailer, 15);
         Assert.NotNull(GameObject.Find("PlayerCamera"));
-    }
-
-    static void WaitFor(System.Func<bool> condition, float seconds)
-    {
-        for (int i = 0; i < seconds * 50 && !condition(); i++)
-        {
-            Engine.Step();
-        }
-        Assert.True(condition());
     }
 
     // Turns and tilts the view onto the animal (10 pixels a degree), ahead of it by the distance it
@@ -69,7 +60,7 @@ public class WaterHuntTests
         Engine.Wait(0.1f);
         Assert.True(swim.isYMove);
         Assert.False(croc.GetComponentInChildren<Collider>().enabled);
-        WaitFor(() => !swim.isYMove, 10);
+        Game.WaitFor(() => !swim.isYMove, 10);
         Assert.Equal(1, swim.WPIndex);
         Assert.True(croc.GetComponent<Animation>().IsPlaying("swim"));
 
@@ -86,7 +77,7 @@ public class WaterHuntTests
         Assert.NotEqual(hitAt, croc.transform.position);
 
         Shoot(croc, 0.5f);
-        WaitFor(() => health.isDeath, 3);
+        Game.WaitFor(() => health.isDeath, 3);
         Assert.Equal(100, PlayerPrefs.GetInt(AppLevelData.CASH_EARNED));
         Assert.Equal(0f, AppLevelData.Instance.Killed);
         Engine.Wait(2.1f);
@@ -111,7 +102,7 @@ public class WaterHuntTests
         Shoot(croc, 0.5f);
         Engine.Wait(6.1f);
         Shoot(croc, 0.5f);
-        WaitFor(() => croc.GetComponent<CrocodileHealthController>().isDeath, 3);
+        Game.WaitFor(() => croc.GetComponent<CrocodileHealthController>().isDeath, 3);
         GameObject second = GameObject.Find("Crocodile(Clone)");
         Engine.Step();
         Assert.InRange(second.transform.position.z, 55f, 95f);
@@ -134,14 +125,14 @@ public class WaterHuntTests
         GameObject stag = GameObject.Find("Stag");
         StagBehaviorCrocodileLevel prey = stag.GetComponent<StagBehaviorCrocodileLevel>();
         CloseCheck zone = GameObject.Find("CloseCheck").GetComponent<CloseCheck>();
-        WaitFor(() => prey.isCrocodileNearby, 40);
+        Game.WaitFor(() => prey.isCrocodileNearby, 40);
         Assert.True(zone.crocodileIn && zone.stagIn);
         float far = Vector3.Distance(stag.transform.position, prey.initialPos.position);
         Engine.Step();
         Assert.True(stag.GetComponent<Animation>().IsPlaying("run"));
         Assert.True(Vector3.Distance(stag.transform.position, prey.initialPos.position) < far);
 
-        WaitFor(() => Trailer.isCameraAnim, 60);
+        Game.WaitFor(() => Trailer.isCameraAnim, 60);
         Assert.True(stag.GetComponent<Animation>().IsPlaying("death"));
         Engine.Step();
         Assert.Null(GameObject.Find("PlayerCamera"));
@@ -163,7 +154,7 @@ public class WaterHuntTests
         Intro();
         Engine.Step();
         Assert.True(bear.GetComponent<Animation>().IsPlaying("run"));
-        WaitFor(() => hunt.GameOverDialog, 20);
+        Game.WaitFor(() => hunt.GameOverDialog, 20);
         Assert.True(Vector3.Distance(bear.transform.position, prey.position) < 2f);
         Engine.Step();
         Assert.Contains(Engine.Drawn, e => e.style == "PDRestartBtnStyle");
@@ -184,7 +175,7 @@ public class WaterHuntTests
         Shoot(bear, 1.2f);
         Engine.Wait(3.05f);
         Shoot(bear, 1.2f);
-        WaitFor(() => health.isDeath, 3);
+        Game.WaitFor(() => health.isDeath, 3);
         Assert.Equal(0f, AppLevelData.Missed);
         Assert.Equal(100, PlayerPrefs.GetInt(AppLevelData.CASH_EARNED));
         Engine.Wait(1.1f);
@@ -213,7 +204,7 @@ public class WaterHuntTests
             Assert.True(bears[i].transform.position.magnitude < start[i].magnitude - 4f);
             Assert.True(bears[i].GetComponent<Animation>().IsPlaying("run"));
         }
-        WaitFor(() => hunt.GameOverDialog, 15);
+        Game.WaitFor(() => hunt.GameOverDialog, 15);
         Assert.True(bears.Min(b => b.transform.position.magnitude) < 6f);
     }
 }
