@@ -125,11 +125,6 @@ namespace UnityEngine
             return value;
         }
 
-        public static void Label(Rect position, string text)
-        {
-            Record("label", position, null, text);
-        }
-
         public static void Label(Rect position, string text, GUIStyle style)
         {
             Record("label", position, style, text);
