@@ -352,32 +352,34 @@ public static class Scenes
     static readonly string[] CrocodileLevelTable = { "1", "1", "2 Stag", "2 Zebra", "4 Stag Zebra", "4 Hippo", "4 Pig", "5 Hippo Pig", "6 Stag Zebra Hippo Pig Elephant" };
 
     // Prey of the crocodile levels: script, clips, rest point (initialPos, outside the CloseCheck zone),
-    // drinking point on the near shore (finalPos, inside it), placement marker ("...RelativePos"), body.
+    // drinking point on the near shore (finalPos, inside it, off the lines of fire to the crocodiles), placement marker
+    // ("...RelativePos", off to the side), body.
     static readonly (string tag, Type script, string clips, Vector3 rest, Vector3 drink, Vector3 marker, Vector3 size)[] CrocodilePrey =
     {
-        ("Stag", typeof(StagBehaviorCrocodileLevel), "idle1 idle2 walk run hornAttack1 hornAttack2 getHit death", new Vector3(-56, 0, 25), new Vector3(-30, 0, 25), new Vector3(-65, 0, 30), new Vector3(1.5f, 2, 2.5f)),
-        ("Zebra", typeof(ZebraBehaviorCrocodileLevel), "idleBreathe idleEat walk walkEat galop idleLookAround trot getHit death", new Vector3(56, 0, 25), new Vector3(30, 0, 25), new Vector3(35, 0, 30), new Vector3(1.5f, 2, 2.5f)),
-        ("Hippo", typeof(HippoBehaviorManagerCrocodile), "idle1 idle2 walk bite run swim getHit death", new Vector3(-58, 0, 45), new Vector3(-20, 0, 40), new Vector3(-65, 0, 40), new Vector3(3, 2, 4)),
-        ("Pig", typeof(PigBehaviorCrocodileLevel), "idle1 idle2 walk run getHit death", new Vector3(58, 0, 45), new Vector3(20, 0, 40), new Vector3(35, 0, 40), new Vector3(1, 1, 1.5f)),
-        ("Elephant", typeof(ElephantBehaviorCrocodile), "idleEat idleLookAround walk run death", new Vector3(-58, 0, 8), new Vector3(-12, 0, 20), Vector3.zero, new Vector3(3, 3.5f, 5)),
+        ("Stag", typeof(StagBehaviorCrocodileLevel), "idle1 idle2 walk run hornAttack1 hornAttack2 getHit death", new Vector3(-56, 0, 18), new Vector3(-30, 0, 18), new Vector3(-90, 0, 18), new Vector3(1.5f, 2, 2.5f)),
+        ("Zebra", typeof(ZebraBehaviorCrocodileLevel), "idleBreathe idleEat walk walkEat galop idleLookAround trot getHit death", new Vector3(56, 0, 18), new Vector3(30, 0, 18), new Vector3(60, 0, 18), new Vector3(1.5f, 2, 2.5f)),
+        ("Hippo", typeof(HippoBehaviorManagerCrocodile), "idle1 idle2 walk bite run swim getHit death", new Vector3(-58, 0, 26), new Vector3(-40, 0, 26), new Vector3(-90, 0, 26), new Vector3(3, 2, 4)),
+        ("Pig", typeof(PigBehaviorCrocodileLevel), "idle1 idle2 walk run getHit death", new Vector3(58, 0, 26), new Vector3(40, 0, 26), new Vector3(60, 0, 26), new Vector3(1, 1, 1.5f)),
+        ("Elephant", typeof(ElephantBehaviorCrocodile), "idleEat idleLookAround walk run death", new Vector3(-58, 0, 10), new Vector3(-28, 0, 10), Vector3.zero, new Vector3(3, 3.5f, 5)),
     };
 
     // Bear yaws per level (degrees from +z); bear i starts 50 + 30 i ahead, its prey 60 further on.
     static readonly string[] BearLevelTable = { "-20", "20", "-30", "30", "-20 20", "-20 20", "-30 30", "-10 25", "-30 0 30" };
 
-    // "Crocodile": a pond ahead; crocodiles swim between the bank "Outer" and "Surface", both in the CloseCheck zone where the prey drink.
+    // "Crocodile": a pond ahead; crocodiles swim between "Outer" on the near bank, in the CloseCheck zone where the prey drink
+    // to the sides, and "Surface" out in the pond, outside the zone.
     static void Crocodile()
     {
         GameObject water = Obj("Water", "Untagged", new Vector3(0, 0, 55));
-        Transform[] wayPoints = { Obj("Outer", "Untagged", new Vector3(0, 0, 25)).transform, Obj("Surface", "Untagged", new Vector3(0, 0, 45)).transform };
+        Transform[] wayPoints = { Obj("Outer", "Untagged", new Vector3(0, 0, 10)).transform, Obj("Surface", "Untagged", new Vector3(0, 0, 55)).transform };
         GameObject[] levels = HuntRig(water, wayPoints[0]);
-        // Levels 2-9 place their crocodiles 0-100 right of and 110-150 ahead of PlayerPosition: in the pond.
-        GameObject.Find("PlayerPosition").transform.position = new Vector3(-50, 0, -55);
-        GameObject zone = Obj("CloseCheck", "Untagged", new Vector3(0, 0, 33));
+        // Levels 2-9 place their crocodiles 0-100 right of and 110-150 ahead of PlayerPosition: in the pond, at least 40 beyond the zone.
+        GameObject.Find("PlayerPosition").transform.position = new Vector3(-50, 0, -35);
+        GameObject zone = Obj("CloseCheck", "Untagged", new Vector3(0, 0, 17.5f));
         zone.layer = 2;
         BoxCollider trigger = zone.AddComponent<BoxCollider>();
         trigger.isTrigger = true;
-        trigger.size = new Vector3(100, 6, 36);
+        trigger.size = new Vector3(100, 6, 25);
         zone.AddComponent<CloseCheck>();
         foreach (var p in CrocodilePrey)
         {

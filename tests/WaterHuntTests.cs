@@ -105,7 +105,7 @@ public class WaterHuntTests
         Game.WaitFor(() => croc.GetComponent<CrocodileHealthController>().isDeath, 3);
         GameObject second = GameObject.Find("Crocodile(Clone)");
         Engine.Step();
-        Assert.InRange(second.transform.position.z, 55f, 95f);
+        Assert.InRange(second.transform.position.z, 75f, 115f);
 
         Hunt("Crocodile", 7, 10);
         Transform pig = GameObject.Find("Pig").transform;
