@@ -92,8 +92,8 @@ public class CrocodileHealthController : MonoBehaviour
 	{
 		if(currentHealth > 0)
 		{
-			// Damage is scaled by Time.deltaTime and applied in one frame only, so a 35–40 hit on
-			// the first level takes about 0.6 at 60 fps.
+			// Damage is scaled by Time.deltaTime: CrocodileBehaviorManager sets the hit flag again
+			// every frame until the crocodile moves on, so a hit takes 35–40 a second for 6 seconds.
 			currentHealth -= Time.deltaTime * damageFactor; 
 		}
 		// isInjured stops repeated hits from restarting the hit reaction until AgainMoveForward

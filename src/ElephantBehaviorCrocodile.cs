@@ -30,7 +30,7 @@ public class ElephantBehaviorCrocodile : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if(Trailer.isCameraAnim)
+		if(Trailer.isCameraAnim || isCameraAnimate)
 		{
 			return;
 		}
@@ -47,7 +47,7 @@ public class ElephantBehaviorCrocodile : MonoBehaviour
 					StartCoroutine(LevelFailWait());
 					isCameraAnimate = true;
 					GetComponent<Animation>().Play("death");
-					GetComponent<Animation>().wrapMode = WrapMode.Once;
+					GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
 				}
 				else
 				{

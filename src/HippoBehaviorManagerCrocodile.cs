@@ -60,8 +60,8 @@ public class HippoBehaviorManagerCrocodile : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// All hippo logic pauses while the camera animation plays.
-		if(Trailer.isCameraAnim)
+		// All hippo logic pauses while the camera animation plays, and stops once it is caught.
+		if(Trailer.isCameraAnim || isCameraAnimate)
 		{
 			return;
 		}
@@ -148,7 +148,7 @@ public class HippoBehaviorManagerCrocodile : MonoBehaviour
 					StartCoroutine(LevelFailWait());
 					isCameraAnimate = true;
 					GetComponent<Animation>().Play(death.name);
-					GetComponent<Animation>().wrapMode = WrapMode.Once;
+					GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
 				}
 				else
 				{
@@ -228,7 +228,7 @@ public class HippoBehaviorManagerCrocodile : MonoBehaviour
 					StartCoroutine(LevelFailWait());
 					isCameraAnimate = true;
 					GetComponent<Animation>().Play(death.name);
-					GetComponent<Animation>().wrapMode = WrapMode.Once;
+					GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
 				}
 				else
 				{
@@ -302,7 +302,7 @@ public class HippoBehaviorManagerCrocodile : MonoBehaviour
 					StartCoroutine(LevelFailWait());
 					isCameraAnimate = true;
 					GetComponent<Animation>().Play(death.name);
-					GetComponent<Animation>().wrapMode = WrapMode.Once;
+					GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
 				}
 				else
 				{

@@ -165,12 +165,11 @@ public class PigBehaviorCrocodileLevel : MonoBehaviour
 					waitToChange = Time.time+4;
 					int ran = Random.Range(0,4);
 					
-					// Values 0 and 3 both end on idle1, because the second if chain overrides
-					// walk. The result is idle1 half the time and idle2 a quarter of the time.
+					// 0 walks, 2 rests on idle2, and 1 and 3 rest on idle1, so idle1 comes half
+					// the time.
 					if(ran==0){
 						currentAnimation = walk;
-					}
-					if(ran==1){
+					}else if(ran==1){
 						currentAnimation = idle1;
 					}else if(ran==2){
 						currentAnimation=idle2;
@@ -221,8 +220,7 @@ public class PigBehaviorCrocodileLevel : MonoBehaviour
 					
 					if(ran==0){
 						currentAnimation = walk;
-					}
-					if(ran==1){
+					}else if(ran==1){
 						currentAnimation = idle1;
 					}else if(ran==2){
 						currentAnimation=idle2;
@@ -272,8 +270,7 @@ public class PigBehaviorCrocodileLevel : MonoBehaviour
 					
 					if(ran==0){
 						currentAnimation = walk;
-					}
-					if(ran==1){
+					}else if(ran==1){
 						currentAnimation = idle1;
 					}else if(ran==2){
 						currentAnimation=idle2;

@@ -75,15 +75,16 @@ public class StagBehaviorCrocodileLevel : MonoBehaviour
 			StartLevelNineBehavior();
 		}
 		
-		// Looping is set here and switched to Once only when the stag dies, so the death clip does
-		// not repeat.
+		// Looping is set here and switched to ClampForever only when the stag dies, so the death
+		// clip does not repeat and holds its last pose.
 		GetComponent<Animation>().wrapMode = WrapMode.Loop;
 
 	}
 	
 	void Update () {
-		// While the camera animation runs, the stag neither moves nor changes its animation.
-		if(Trailer.isCameraAnim) return;
+		// While the camera animation runs, or once it is caught, the stag neither moves nor
+		// changes its animation.
+		if(Trailer.isCameraAnim || isCameraAnimate) return;
 		
 		if(currentLevel==3){
 			LevelThreeBehavior();
@@ -157,8 +158,7 @@ public class StagBehaviorCrocodileLevel : MonoBehaviour
 		if((isCrocodileNearby && restCounter<maxCounter) || restAndWaitTime > Time.time ){
 			if(transform.position!=initialPos.position){
 				
-				// isCameraAnimate makes the catch happen once. Afterwards, while the timer lasts,
-				// the stag stands still because the else branch is skipped.
+				// isCameraAnimate makes the catch happen once; afterwards Update returns early.
 				if(restCounter>=maxCounter && !isCameraAnimate){
 					// The catch camera starts only if the failure dialog is not already showing.
 					if(!FPSInputController.LevelFailedDialog){
@@ -169,7 +169,7 @@ public class StagBehaviorCrocodileLevel : MonoBehaviour
 					StartCoroutine(LevelFailWait());
 					isCameraAnimate = true;
 					Death();
-					GetComponent<Animation>().wrapMode = WrapMode.Once;
+					GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
 				}else {
 					transform.LookAt(initialPos.position);
 					transform.position = Vector3.MoveTowards(transform.position,initialPos.position,runSpeed * Time.deltaTime);
@@ -189,12 +189,10 @@ public class StagBehaviorCrocodileLevel : MonoBehaviour
 					waitToChange = Time.time+4;
 					int ran = Random.Range(0,4);
 					
-					// Values 0 and 3 both end on idle2 here, because the second if chain overrides
-					// walk.
+					// 0 walks, 1 rests on idle1, and 2 and 3 rest on idle2.
 					if(ran==0){
 						currentAnimation = walk;
-					}
-					if(ran==1){
+					}else if(ran==1){
 						currentAnimation = idle1;
 					}else if(ran==2){
 						currentAnimation=idle2;
@@ -232,7 +230,7 @@ public class StagBehaviorCrocodileLevel : MonoBehaviour
 					StartCoroutine(LevelFailWait());
 					isCameraAnimate = true;
 					Death();
-					GetComponent<Animation>().wrapMode = WrapMode.Once;
+					GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
 				}else {
 					transform.LookAt(initialPos.position);
 					transform.position = Vector3.MoveTowards(transform.position,initialPos.position,runSpeed * Time.deltaTime);
@@ -252,8 +250,7 @@ public class StagBehaviorCrocodileLevel : MonoBehaviour
 					
 					if(ran==0){
 						currentAnimation = walk;
-					}
-					if(ran==1){
+					}else if(ran==1){
 						currentAnimation = idle1;
 					}else if(ran==2){
 						currentAnimation=idle2;
@@ -290,7 +287,7 @@ public class StagBehaviorCrocodileLevel : MonoBehaviour
 					StartCoroutine(LevelFailWait());
 					isCameraAnimate = true;
 					Death();
-					GetComponent<Animation>().wrapMode = WrapMode.Once;
+					GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
 				}else {
 					transform.LookAt(initialPos.position);
 					transform.position = Vector3.MoveTowards(transform.position,initialPos.position,runSpeed * Time.deltaTime);
@@ -310,8 +307,7 @@ public class StagBehaviorCrocodileLevel : MonoBehaviour
 					
 					if(ran==0){
 						currentAnimation = walk;
-					}
-					if(ran==1){
+					}else if(ran==1){
 						currentAnimation = idle1;
 					}else if(ran==2){
 						currentAnimation=idle2;

@@ -67,8 +67,8 @@ public class ZebraBehaviorCrocodileLevel : MonoBehaviour {
 	void Update () {
 
         // Every behaviour freezes while the camera animation plays, including the flight timer
-        // logic, but restAndWaitTime keeps running against Time.time.
-        if (Trailer.isCameraAnim)
+        // logic, but restAndWaitTime keeps running against Time.time. A caught zebra stays dead.
+        if (Trailer.isCameraAnim || isCameraAnimate)
             return;
 
 
@@ -141,8 +141,7 @@ public class ZebraBehaviorCrocodileLevel : MonoBehaviour {
             // once the remaining distance is within one step.
             if (transform.position != initialPos.position)
             {
-                // isCameraAnimate makes the death and the level-fail coroutine start only once,
-                // though this branch keeps being entered every frame until the window closes.
+                // isCameraAnimate makes the death and the level-fail coroutine start only once.
                 if (restCounter >= maxCounter && !isCameraAnimate)
                 {
                     if (!FPSInputController.LevelFailedDialog)
@@ -157,7 +156,7 @@ public class ZebraBehaviorCrocodileLevel : MonoBehaviour {
                     isCameraAnimate = true;
                     GetComponent<Animation>().Play(death.name);
                     // Set after Play, so the death clip holds its last pose instead of looping.
-                    GetComponent<Animation>().wrapMode = WrapMode.Once;
+                    GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
                 }
 
                 else
@@ -233,7 +232,7 @@ public class ZebraBehaviorCrocodileLevel : MonoBehaviour {
 
                     isCameraAnimate = true;
                     GetComponent<Animation>().Play(death.name);
-                    GetComponent<Animation>().wrapMode = WrapMode.Once;
+                    GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
                 }
 
                 else
@@ -300,7 +299,7 @@ public class ZebraBehaviorCrocodileLevel : MonoBehaviour {
 
                     isCameraAnimate = true;
                     GetComponent<Animation>().Play(death.name);
-                    GetComponent<Animation>().wrapMode = WrapMode.Once;
+                    GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
                 }
 
                 else

@@ -134,6 +134,7 @@ public class WaterHuntTests
 
         Game.WaitFor(() => Trailer.isCameraAnim, 60);
         Assert.True(stag.GetComponent<Animation>().IsPlaying("death"));
+        Vector3 caught = stag.transform.position;
         Engine.Step();
         Assert.Null(GameObject.Find("PlayerCamera"));
         Assert.NotNull(GameObject.Find("TrailerCamera"));
@@ -141,7 +142,23 @@ public class WaterHuntTests
         Assert.False(FPSInputController.LevelFailedDialog);
         Engine.Wait(0.2f);
         Assert.True(FPSInputController.LevelFailedDialog);
+        Engine.Wait(1);
+        Assert.True(stag.GetComponent<Animation>().IsPlaying("death"));
+        Assert.Equal(caught, stag.transform.position);
         NoExceptionButTheLeaderboard();
+
+        // The zebra and the hippo stay down too once caught.
+        foreach (var (level, name) in new[] { (4, "Zebra"), (6, "Hippo") })
+        {
+            Hunt("Crocodile", level, level);
+            GameObject animal = GameObject.Find(name);
+            Game.WaitFor(() => Trailer.isCameraAnim, 90);
+            caught = animal.transform.position;
+            Game.WaitFor(() => FPSInputController.LevelFailedDialog, 6);
+            Engine.Wait(1);
+            Assert.True(animal.GetComponent<Animation>().IsPlaying("death"), name);
+            Assert.Equal(caught, animal.transform.position);
+        }
     }
 
     [Fact]
