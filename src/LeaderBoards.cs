@@ -63,6 +63,7 @@ public class LeaderBoards
 
         HttpWebResponse response = (HttpWebResponse)myHttpWebRequest.GetResponse();
         string new_resp =  new StreamReader(response.GetResponseStream()).ReadToEnd();
+        response.Close();
 		
         XmlDocument xmlresp = new XmlDocument();
         xmlresp.LoadXml(new_resp);
@@ -107,16 +108,17 @@ public class LeaderBoards
         HttpWebResponse response = (HttpWebResponse)myHttpWebRequest.GetResponse();
         Stream rs = response.GetResponseStream();
         string new_resp = new StreamReader(rs).ReadToEnd();
+        response.Close();
 
         XmlDocument xmlresp = new XmlDocument();
         xmlresp.LoadXml(new_resp);
         XmlNodeList error_msgs = xmlresp.GetElementsByTagName("error");
-        // Any error element is treated as found, and a clean reply returns false.
+        // Any error element is treated as not found, and a clean reply returns true.
         if (error_msgs.Count > 0)
         {
-            return true;
+            return false;
         }
-        return false;
+        return true;
     }
 	
 	public static void CreateScore(string name, int score)
@@ -141,8 +143,9 @@ public class LeaderBoards
         postStream.Write(byteArray, 0, byteArray.Length);
         postStream.Close();
 			
-        // The response is not read or closed. Network failures throw a WebException to the caller.
+        // The response is closed unread. Network failures throw a WebException to the caller.
         HttpWebResponse response = (HttpWebResponse)myHttpWebRequest.GetResponse();
+        response.Close();
     }
 	
 	public static void IncrementScore(string name, int score)
@@ -168,6 +171,7 @@ public class LeaderBoards
         postStream.Close();
 
         HttpWebResponse response = (HttpWebResponse)myHttpWebRequest.GetResponse();
+        response.Close();
     }
 
 public static int GetBestScore()
@@ -195,6 +199,7 @@ public static int GetBestScore()
 		HttpWebResponse response = (HttpWebResponse)myHttpWebRequest.GetResponse();
         Stream rs = response.GetResponseStream();
         string new_resp = new StreamReader(rs).ReadToEnd();
+        response.Close();
 
         XmlDocument xmlresp = new XmlDocument();
         xmlresp.LoadXml(new_resp);

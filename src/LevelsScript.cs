@@ -134,7 +134,8 @@ public class LevelsScript : MonoBehaviour
 	{
 		if (Input.touchCount > 0) 
 		{
-			touchPos = Input.GetTouch (0).position;
+			// Touch y counts up from the bottom while GUI rects count down from the top.
+			touchPos = new Vector3 (Input.GetTouch (0).position.x, Screen.height - Input.GetTouch (0).position.y);
 		} 
 		else 
 		{

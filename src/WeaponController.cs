@@ -95,7 +95,9 @@ public class WeaponController : MonoBehaviour
 
     private IEnumerator ReloadWeapon()
     {
+        // The rifle that fired reloads, even if another one is chosen meanwhile.
+        GameObject firedRifle = GunMachine;
         yield return new WaitForSeconds(0.5f);
-        GunMachine.GetComponent<Animation>().CrossFade("Reload");
+        firedRifle.GetComponent<Animation>().CrossFade("Reload");
     }
 }

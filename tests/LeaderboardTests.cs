@@ -47,6 +47,8 @@ public class LeaderboardTests : IDisposable
         Assert.True(hunt.GameOverDialog);
         Assert.Equal("true", PlayerPrefs.GetString(AppLevelData.PLAYER_EXISTS_KEY));
         Assert.Equal("Ranger", PlayerPrefs.GetString(AppLevelData.PLAYER_NAME_KEY));
+        Assert.True(LeaderBoards.GetPlayer("Ranger"));
+        Assert.False(LeaderBoards.GetPlayer("Tracker"));
 
         hunt = RoundWon();
         Engine.Type("Ranger");
