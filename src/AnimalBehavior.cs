@@ -108,9 +108,9 @@ public class AnimalBehavior : MonoBehaviour {
         // Movement is tied to the walk clip, so the animal only moves while walking.
         if (GetComponent<Animation>().IsPlaying(walk.name))
         {
-            // Translate works in local space by default, so a world-space forward vector gives a
-            // direction that depends on the current rotation.
-            transform.Translate(-transform.forward * 2 * Time.deltaTime);
+            // Translate works in local space by default, so this walks along the animal's own
+            // backward axis whatever its rotation.
+            transform.Translate(-Vector3.forward * 2 * Time.deltaTime);
 
         }
     }
@@ -120,8 +120,7 @@ public class AnimalBehavior : MonoBehaviour {
         GetComponent<Animation>().Play(run.name);
 
         transform.LookAt(animalsDestination.transform.position);
-        // Speed is a fixed 10 units per second; the runSpeed field is not read here.
-        transform.position = Vector3.MoveTowards(transform.position, animalsDestination.transform.position, 10 * Time.deltaTime);
+        transform.position = Vector3.MoveTowards(transform.position, animalsDestination.transform.position, runSpeed * Time.deltaTime);
 
         // MoveTowards returns the target exactly once it is within one step, so this equality is
         // reached and the animal is removed.

@@ -158,9 +158,9 @@ public class CowBehaviorManager : MonoBehaviour {
 
         float distance = Vector3.Distance(Lion.transform.position, transform.position);
 
-        // Between 4 and 70 units the cow runs; beyond 70 it stays put and keeps the last clip
-        // playing.
-        if (distance < 70 && distance > 4)
+        // Between 4 and 70 units a cow not yet caught runs; beyond 70 it stays put and keeps the
+        // last clip playing.
+        if (distance < 70 && distance > 4 && !is_death_animation_played)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(run.name);
@@ -179,8 +179,8 @@ public class CowBehaviorManager : MonoBehaviour {
 
     void LevelSevenBehavior()
     {
-        // Only level 7 stops all behaviour after the catch. In the other levels, if the predator
-        // moves 4 to 70 units away again, the run clip can restart over getHit or death.
+        // Level 7 stops all behaviour after the catch; the other levels keep a caught cow from
+        // running again.
         if (is_death_animation_played)
         {
             return;
@@ -190,7 +190,7 @@ public class CowBehaviorManager : MonoBehaviour {
 
         float distance = Vector3.Distance(Lion.transform.position, transform.position);
 
-        if (distance < 70 && distance > 4)
+        if (distance < 70 && distance > 4 && !is_death_animation_played)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(run.name);
@@ -212,7 +212,7 @@ public class CowBehaviorManager : MonoBehaviour {
 
         float distance = Vector3.Distance(Lion.transform.position, transform.position);
 
-        if (distance < 70 && distance > 4)
+        if (distance < 70 && distance > 4 && !is_death_animation_played)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(run.name);
@@ -237,7 +237,7 @@ public class CowBehaviorManager : MonoBehaviour {
 
 		float distance = Vector3.Distance(Lion.transform.position, transform.position);
 
-		if (distance < 70 && distance > 4)
+		if (distance < 70 && distance > 4 && !is_death_animation_played)
 		{
 			transform.LookAt(movableObject.position);
 			GetComponent<Animation>().Play(run.name);

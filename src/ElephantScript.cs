@@ -17,6 +17,7 @@ public class ElephantScript : MonoBehaviour
     private int rand;
     private bool Is_Opposit_destination_Set = false;
     private bool Is_LookAround_Set = false;
+    private int randomActionSelect;
 
     // Use this for initialization
     void Start()
@@ -55,20 +56,22 @@ public class ElephantScript : MonoBehaviour
         {
             if (AppLevelData.Instance.ShotPlayed == true)
             {
-                // Rolls again every frame while ShotPlayed is true: 0 to 4 gives Run and 5 to 9
-                // gives RunAway, so the IdleLookAround branch never runs. Run and RunAway share
-                // Is_Opposit_destination_Set, so whichever sets it first fixes the target for
-                // both.
-                int test = Random.Range(0, 10);
-                if (test < 5)
+                // A shot starts one reaction, rolled when none is under way and kept until it
+                // ends: 0 to 4 gives Run, 5 to 7 RunAway and 8 or 9 IdleLookAround.
+                if (!Is_Opposit_destination_Set && !Is_LookAround_Set)
+                    randomActionSelect = Random.Range(0, 10);
+                if (randomActionSelect < 5)
                     Run();
-                else if (test >= 5 && test >= 7)
+                else if (randomActionSelect >= 5 && randomActionSelect <= 7)
                     RunAway();
-                else if (test > 7)
+                else if (randomActionSelect > 7)
                     IdleLookAround();
             }
             else
             {
+                // A reaction that another elephant ended is dropped, so the next shot rolls anew.
+                Is_Opposit_destination_Set = false;
+                Is_LookAround_Set = false;
                 // 45 units is the charge radius. Resetting timethink makes Walk pick a new wander
                 // target once the player leaves the radius.
                 if (Vector3.Distance(transform.position, GameObject.Find("Player").transform.position) < 45.0f)
@@ -208,7 +211,8 @@ public class ElephantScript : MonoBehaviour
     {
         if (!Is_Opposit_destination_Set)
         {
-            targetPosition = transform.position + GameObject.Find("Player").transform.position / 3;
+            // A third of the elephant's distance from the player further away from it.
+            targetPosition = transform.position + (transform.position - GameObject.Find("Player").transform.position) / 3;
             Is_Opposit_destination_Set = true;
         }
         targetPosition.y = transform.position.y;
@@ -239,6 +243,7 @@ public class ElephantScript : MonoBehaviour
         if (timethink <= 0)
         {
             AppLevelData.Instance.ShotPlayed = false;
+            Is_LookAround_Set = false;
         }
         else
         {

@@ -112,9 +112,9 @@ public class GoatBehaviorManager : MonoBehaviour
 
         float distance = Vector3.Distance(Lion.transform.position, transform.position);
 
-        // Distance band is 4 to 70 units. Closer than 4 counts as caught; farther than 70 the goat
-        // is left idle.
-        if (distance < 70 && distance > 4)
+        // Distance band is 4 to 70 units. Closer than 4 counts as caught, and a caught goat runs
+        // no more; farther than 70 the goat is left idle.
+        if (distance < 70 && distance > 4 && !is_death_animation_played)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(run.name);
@@ -139,7 +139,7 @@ public class GoatBehaviorManager : MonoBehaviour
 
         float distance = Vector3.Distance(Lion.transform.position, transform.position);
 
-        if (distance < 70 && distance > 4)
+        if (distance < 70 && distance > 4 && !is_death_animation_played)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(run.name);

@@ -8,12 +8,14 @@ public class HippoScript : MonoBehaviour
 	public bool is_bullet_hit = false;
 	public bool is_death_animation_played = false;
 	/// <summary>
-	/// Starting mode for Walk; Walk and IdleLookAround reroll it in 0..7.
+	/// Starting mode for Walk, rolled in Start; Walk and IdleLookAround reroll it in 0..7.
 	/// </summary>
-	int rand = Random.Range (0, 5);
+	int rand;
+	int randomActionSelect;
 	#region Unity Functions
 	void Start ()
 	{
+		rand = Random.Range (0, 5);
 		transform.GetComponent<Animation> ().Play ("walk");
 		// Each hippo is expected to carry at least two box colliders; indices 0 and 1 are used
 		// directly on every tagged hippo.
@@ -43,20 +45,22 @@ public class HippoScript : MonoBehaviour
 	{
 		if(!is_bullet_hit)
 		{
-			// While a shot is flagged, a new random choice is made every frame, so the chosen
-			// reaction can change from frame to frame.
+			// A shot starts one reaction, rolled when none is under way and kept until it ends.
 			if (AppLevelData.Instance.ShotPlayed) 
 			{
-				int i = Random.Range(0,10);
-				if(i<5)
+				if(!Is_Opposit_destination_Set && !Is_LookAround_Set)
+				{
+					randomActionSelect = Random.Range(0,10);
+				}
+				if(randomActionSelect<5)
 				{
 					Run ();
 				}
-				else if(i>=5 && i>= 7)
+				else if(randomActionSelect>=5 && randomActionSelect<= 7)
 				{
 					RunAway();
 				}
-				else if(i > 7)
+				else if(randomActionSelect > 7)
 				{
 					IdleLookAround ();
 				}
@@ -64,12 +68,16 @@ public class HippoScript : MonoBehaviour
 			else if (Vector3.Distance (transform.position, GameObject.Find ("Player").transform.position) < 50) 
 			{
 				timethink = 0 ;
+				// A reaction that another hippo ended is dropped, so the next shot rolls anew.
+				Is_Opposit_destination_Set = false ;
+				Is_LookAround_Set = false ;
 				RunTowards ();
 
 			} 
 			else 
 			{
-				
+				Is_Opposit_destination_Set = false ;
+				Is_LookAround_Set = false ;
 					Walk ();
 
 			}
@@ -179,7 +187,7 @@ public class HippoScript : MonoBehaviour
 			transform.GetComponent<Animation> ().CrossFade ("idle1", 0.3f);
 			GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
 		}
-		if (rand == 1) 
+		else if (rand == 1) 
 		{
 			transform.GetComponent<Animation> ().CrossFade ("idle1", 0.3f);
 			GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
@@ -213,9 +221,8 @@ public class HippoScript : MonoBehaviour
 	{
 		if (!Is_Opposit_destination_Set) 
 		{
-			// The target is the hippo's position plus a third of the player's position vector, not
-			// a direction away from the player.
-			targetPosition 	 = transform.position + GameObject.Find("Player").transform.position / 3; 
+			// The target is a third of the hippo's distance from the player further away from it.
+			targetPosition 	 = transform.position + (transform.position - GameObject.Find("Player").transform.position) / 3; 
 			Is_Opposit_destination_Set = true ;
 		}
 		targetPosition.y = transform.position.y;
@@ -243,10 +250,11 @@ public class HippoScript : MonoBehaviour
 			rand = Random.Range(0,8);
 		}
 		// Once the idle timer runs out the shared shot flag is cleared, returning every hippo to
-		// normal wandering or charging.
+		// normal wandering or charging, and the next look-around picks a new timer.
 		if(timethink<=0)
 		{
 			AppLevelData.Instance.ShotPlayed = false ;	
+			Is_LookAround_Set = false ;
 		}
 		else 
 		{

@@ -12,9 +12,9 @@ public class LionScript : MonoBehaviour
     float timethink;
     public float speed = 0.25f;
     /// <summary>
-    /// This starting value is replaced the first time Walk or IdleLookAround picks a new action.
+    /// Rolled in Start; replaced the first time Walk or IdleLookAround picks a new action.
     /// </summary>
-    int rand = Random.Range(0, 5);
+    int rand;
     public bool is_bullet_hit;
     public bool is_death_animation_played;
     GameObject[] Lions;
@@ -22,10 +22,12 @@ public class LionScript : MonoBehaviour
     BoxCollider[] Colliders;
     bool Is_Opposit_destination_Set = false;
     bool Is_LookAround_Set = false;
+    int randomActionSelect;
 
     // Use this for initialization
     void Start()
     {
+        rand = Random.Range(0, 5);
 
         transform.GetComponent<Animation>().Play("walk");
 
@@ -79,22 +81,25 @@ public class LionScript : MonoBehaviour
             if (AppLevelData.Instance.ShotPlayed)
             {
 
-                // The dice are re-rolled every frame while ShotPlayed is set, so the chosen
-                // reaction can change each frame. Rolls 0–3 (40%) charge, 4–6 (30%) flee, and 7–9
-                // (30%) hold and attack in place.
-                int rand = Random.Range(0, 10);
+                // A shot starts one reaction, rolled when none is under way and kept until it
+                // ends. Rolls 0–3 (40%) charge, 4–6 (30%) flee, and 7–9 (30%) hold and attack in
+                // place.
+                if (!Is_Opposit_destination_Set && !Is_LookAround_Set)
+                {
+                    randomActionSelect = Random.Range(0, 10);
+                }
 
-                if (rand < 4)
+                if (randomActionSelect < 4)
                 {
                     Run();
                 }
 
-                else if (rand > 3 && rand <= 6)
+                else if (randomActionSelect > 3 && randomActionSelect <= 6)
                 {
                     RunAway();
                 }
 
-                else if (rand > 6)
+                else if (randomActionSelect > 6)
                 {
                     IdleLookAround();
                 }
@@ -104,12 +109,17 @@ public class LionScript : MonoBehaviour
             else if (Vector3.Distance(transform.position, GameObject.Find("Player").transform.position) < 50F)
             {
                 // Clearing timethink makes Walk pick a fresh wander target once the charge ends.
+                // A reaction that another lion ended is dropped, so the next shot rolls anew.
                 timethink = 0;
+                Is_Opposit_destination_Set = false;
+                Is_LookAround_Set = false;
                 RunTowards();
             }
 
             else
             {
+                Is_Opposit_destination_Set = false;
+                Is_LookAround_Set = false;
                 Walk();
             }
 
@@ -148,9 +158,8 @@ public class LionScript : MonoBehaviour
             {
 
 
-                // The target adds half the player's world position to the lion's own position; it
-                // is not a point between the two.
-                targetPosition = transform.position + (GameObject.Find("Player").transform.position) / 2;
+                // The target is the point halfway between the lion and the player.
+                targetPosition = (transform.position + GameObject.Find("Player").transform.position) / 2;
 
             }
 
@@ -284,9 +293,9 @@ public class LionScript : MonoBehaviour
         if (!Is_Opposit_destination_Set)
         {
 
-            // Moves a third of the player's world position away from the lion's own position, at
-            // 5× base speed compared with 3× when charging.
-            targetPosition = transform.position + (GameObject.Find("Player").transform.position) / 3;
+            // Runs on away from the player by a third of its distance, at 5× base speed compared
+            // with 3× when charging.
+            targetPosition = transform.position + (transform.position - GameObject.Find("Player").transform.position) / 3;
 
             Is_Opposit_destination_Set = true;
         }
@@ -315,8 +324,8 @@ public class LionScript : MonoBehaviour
     {
 
 
-        // This flag is never cleared, so the duration and animation are picked only once for the
-        // lion's lifetime. Later look-arounds end immediately once timethink runs out.
+        // The duration and animation are picked once per look-around; the flag clears when it
+        // ends, so the next one picks them again.
         if (!Is_LookAround_Set)
         {
 
@@ -329,7 +338,7 @@ public class LionScript : MonoBehaviour
         if (timethink <= 0)
         {
             AppLevelData.Instance.ShotPlayed = false;
-
+            Is_LookAround_Set = false;
         }
 
         else

@@ -15,10 +15,11 @@ public class RhinoScript : MonoBehaviour
 	public bool is_death_animation_played;
 
 	/// <summary>
-	/// The integer Random.Range excludes its maximum, so this starts at 0–4. Walk and
-	/// IdleLookAround later re-roll it to 0–7.
+	/// Rolled in Start; the integer Random.Range excludes its maximum, so this starts at 0–4. Walk
+	/// and IdleLookAround later re-roll it to 0–7.
 	/// </summary>
-	private int rand=UnityEngine.Random.Range (0, 5);
+	private int rand;
+	private int randomActionSelect;
 
 	GameObject[] Rhinos;
 	BoxCollider[] BoxCollider_Rhinos;
@@ -28,6 +29,7 @@ public class RhinoScript : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		rand = UnityEngine.Random.Range (0, 5);
 		transform.GetComponent<Animation>().Play("walk");
 		Rhinos = GameObject.FindGameObjectsWithTag("Rhino");
 		BoxColliders = GetComponents<BoxCollider>();
@@ -57,6 +59,9 @@ public class RhinoScript : MonoBehaviour
 		if (!is_bullet_hit) {
 			if(AppLevelData.Instance.ShotPlayed == false)
 			{
+				// A reaction that another animal ended is dropped, so the next shot rolls anew.
+				Is_Opposit_destination_Set = false;
+				Is_LookAround_Set = false;
 				// Before any shot, a rhino within 45 units charges the player. Farther away it
 				// wanders.
 				if(Vector3.Distance(transform.position , GameObject.Find("Player").transform.position) <45 )
@@ -72,14 +77,17 @@ public class RhinoScript : MonoBehaviour
 				}
 			}
 			else{
-						// Re-rolled every frame while ShotPlayed is true, so the chosen reaction
-						// can change from frame to frame.
-						int randomActionSelect = UnityEngine.Random.Range(0, 10);
+						// A shot starts one reaction, rolled when none is under way and kept
+						// until it ends.
+						if(!Is_Opposit_destination_Set && !Is_LookAround_Set)
+						{
+							randomActionSelect = UnityEngine.Random.Range(0, 10);
+						}
 						if(randomActionSelect < 5)
 						{
 							Run();
 						}
-						else if(randomActionSelect >=5 && randomActionSelect >=7)
+						else if(randomActionSelect >=5 && randomActionSelect <=7)
 						{
 							RunAway();
 						}
@@ -212,9 +220,9 @@ public class RhinoScript : MonoBehaviour
 	void RunAway()
 	{	
 		if (!Is_Opposit_destination_Set) {
-			// Own position plus one third of the player's position vector. Rhino at (30,0,0) and
-			// player at (90,0,0) gives (60,0,0).
-			targetPosition = (transform.position+GameObject.Find("Player").transform.position/3);
+			// A third of the rhino's distance from the player further away. Rhino at (30,0,0) and
+			// player at (90,0,0) gives (10,0,0).
+			targetPosition = (transform.position+(transform.position-GameObject.Find("Player").transform.position)/3);
 		
 			Is_Opposit_destination_Set = true;
 		}
@@ -233,8 +241,8 @@ public class RhinoScript : MonoBehaviour
 
 	}
 	/// <summary>
-	/// The timer and the roll are set only on the first call. Once timethink reaches 0, ShotPlayed
-	/// is cleared.
+	/// The timer and the roll are set on the first call of each look-around. Once timethink
+	/// reaches 0, ShotPlayed is cleared.
 	/// </summary>
 	void IdleLookAround(){
 		if (!Is_LookAround_Set) {
@@ -244,6 +252,7 @@ public class RhinoScript : MonoBehaviour
 		}
 		if (timethink <= 0) {
 			AppLevelData.Instance.ShotPlayed = false;
+			Is_LookAround_Set = false;
 
 		} else {
 			timethink -= .25f;

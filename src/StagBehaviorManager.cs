@@ -114,7 +114,7 @@ public class StagBehaviorManager : MonoBehaviour
         }
 
 		float dist = Vector3.Distance(lionObj.transform.position,transform.position);
-		if(dist < 70 && dist > 4) {
+		if(dist < 70 && dist > 4 && !is_death_animation_played) {
 			transform.LookAt(movableObject.position);
 			GetComponent<Animation>().Play(run.name);
 			transform.position = Vector3.MoveTowards(transform.position, movableObject.position, runSpeed * Time.deltaTime);
@@ -135,7 +135,7 @@ public class StagBehaviorManager : MonoBehaviour
 	void LevelFourBehavior(){
 		GameObject lionObj = GameObject.FindGameObjectWithTag("Lion");
 		float dist = Vector3.Distance(lionObj.transform.position,transform.position);
-		if(dist < 70 && dist > 4) {
+		if(dist < 70 && dist > 4 && !is_death_animation_played) {
 			transform.LookAt(movableObject.position);
 			GetComponent<Animation>().Play(run.name);
 			transform.position = Vector3.MoveTowards(transform.position, movableObject.position, runSpeed * Time.deltaTime);
@@ -155,7 +155,7 @@ public class StagBehaviorManager : MonoBehaviour
 		// Level 6 looks up the predator by its object name, not by tag.
 		GameObject lionObj = GameObject.Find("LIONESS");
 		float dist = Vector3.Distance(lionObj.transform.position,transform.position);
-		if(dist < 70 && dist > 4) {
+		if(dist < 70 && dist > 4 && !is_death_animation_played) {
 			transform.LookAt(movableObject.position);
 			GetComponent<Animation>().Play(run.name);
 			transform.position = Vector3.MoveTowards(transform.position, movableObject.position, runSpeed * Time.deltaTime);

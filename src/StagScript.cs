@@ -13,7 +13,7 @@ public class StagScript : MonoBehaviour
 	public bool is_bullet_hit;
 	public bool is_death_animation_played;
 	
-	private int rand=UnityEngine.Random.Range (0, 5);
+	private int rand;
 	/// <summary>
 	/// While false, playAudioClip starts no new clip. Wait sets it back to true after the current
 	/// clip's length.
@@ -27,6 +27,7 @@ public class StagScript : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		rand=UnityEngine.Random.Range (0, 5);
 		transform.GetComponent<Animation>().Play("walk");		
 		Deers = GameObject.FindGameObjectsWithTag("Stag");
 		Colliders =transform.GetComponentInChildren<MeshCollider>();
@@ -136,10 +137,10 @@ public class StagScript : MonoBehaviour
 	void moveAway()
 	{
 		if(timethink<=0){
-			// Own position minus half the player's position vector. Stag at (40,0,0) and player at
-			// (20,0,0) gives (30,0,0). Rolls under 350 show walk, others show run; the move speed
+			// Half the stag's distance from the player further away. Stag at (40,0,0) and player at
+			// (20,0,0) gives (50,0,0). Rolls under 350 show walk, others show run; the move speed
 			// is speed*3 either way.
-			targetPosition=transform.position-GameObject.Find("Player").transform.position/2;
+			targetPosition=transform.position+(transform.position-GameObject.Find("Player").transform.position)/2;
 			timethink = 	UnityEngine.Random.Range(100,500);
 			if(timethink<350)
 			{

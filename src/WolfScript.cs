@@ -12,7 +12,8 @@ public class WolfScript : MonoBehaviour
 	public bool is_bullet_hit;
 	public bool is_death_animation_played;
 
-	private int rand=UnityEngine.Random.Range (0, 5);
+	private int rand;
+	private int randomActionSelect;
 
 	GameObject[] Rhinos;
 	BoxCollider[] BoxCollider_Rhinos;
@@ -22,6 +23,7 @@ public class WolfScript : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		rand = UnityEngine.Random.Range (0, 5);
 		transform.GetComponent<Animation>().Play("walk");
 		Rhinos = GameObject.FindGameObjectsWithTag("Wolf");
 		BoxColliders = GetComponents<BoxCollider>();
@@ -51,14 +53,16 @@ public class WolfScript : MonoBehaviour
 		if (!is_bullet_hit) {
 			if(AppLevelData.Instance.ShotPlayed == true)
 			{
-				// Re-rolled every frame while ShotPlayed is true, so the reaction can change from
-				// frame to frame.
-				int randomActionSelect = UnityEngine.Random.Range(0, 10);
+				// A shot starts one reaction, rolled when none is under way and kept until it ends.
+				if(!Is_Opposit_destination_Set && !Is_LookAround_Set)
+				{
+					randomActionSelect = UnityEngine.Random.Range(0, 10);
+				}
 				if(randomActionSelect < 5)
 				{
 					Run();
 				}
-				else if(randomActionSelect >=5 && randomActionSelect >=7)
+				else if(randomActionSelect >=5 && randomActionSelect <=7)
 				{
 					RunAway();
 				}
@@ -68,6 +72,9 @@ public class WolfScript : MonoBehaviour
 				}
 			}
 			else{
+				// A reaction that another wolf ended is dropped, so the next shot rolls anew.
+				Is_Opposit_destination_Set = false;
+				Is_LookAround_Set = false;
 				if(Vector3.Distance(transform.position , GameObject.Find("Player").transform.position) <45 )
 				{
 					timethink =0;
@@ -118,9 +125,9 @@ public class WolfScript : MonoBehaviour
 	void RunAway()
 	{	
 		if (!Is_Opposit_destination_Set) {
-			// Own position plus one third of the player's position vector. Wolf at (30,0,0) and
-			// player at (90,0,0) gives (60,0,0).
-			targetPosition = (transform.position+GameObject.Find("Player").transform.position/3);
+			// A third of the wolf's distance from the player further away. Wolf at (30,0,0) and
+			// player at (90,0,0) gives (10,0,0).
+			targetPosition = (transform.position+(transform.position-GameObject.Find("Player").transform.position)/3);
 			
 			Is_Opposit_destination_Set = true;
 		}
@@ -139,8 +146,8 @@ public class WolfScript : MonoBehaviour
 		
 	}
 	/// <summary>
-	/// The timer and the roll are set only on the first call. rand 0–3 plays standBite, 4–5 plays
-	/// idleNormal, and 6–7 plays howl.
+	/// The timer and the roll are set on the first call of each look-around. rand 0–3 plays
+	/// standBite, 4–5 plays idleNormal, and 6–7 plays howl.
 	/// </summary>
 	void IdleLookAround(){
 		if (!Is_LookAround_Set) {
@@ -150,7 +157,7 @@ public class WolfScript : MonoBehaviour
 		}
 		if (timethink <= 0) {
 			AppLevelData.Instance.ShotPlayed = false;
-			
+			Is_LookAround_Set = false;
 		} else {
 			timethink -= .25f;
 		}

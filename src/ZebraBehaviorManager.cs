@@ -192,8 +192,8 @@ public class ZebraBehaviorManager : MonoBehaviour {
 
 
     /// <summary>
-    /// The zebra flees only while a lion is between 4 and 70 units away. Beyond 70 it stands still,
-    /// and within 4 it is caught.
+    /// The zebra flees only while a lion is between 4 and 70 units away and it is not caught.
+    /// Beyond 70 it stands still, and within 4 it is caught.
     /// </summary>
     private void LevelThreeBehavior()
     {
@@ -204,7 +204,7 @@ public class ZebraBehaviorManager : MonoBehaviour {
         float distance = Vector3.Distance(lion.transform.position, transform.position);
         
         
-        if (distance < 70f && distance > 4f)
+        if (distance < 70f && distance > 4f && !is_death_animation_played)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(galop.name);
@@ -230,7 +230,7 @@ public class ZebraBehaviorManager : MonoBehaviour {
         float distance = Vector3.Distance(lion.transform.position, transform.position);
 
 
-        if (distance < 70f && distance > 4f)
+        if (distance < 70f && distance > 4f && !is_death_animation_played)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(galop.name);
@@ -254,7 +254,7 @@ public class ZebraBehaviorManager : MonoBehaviour {
         float distance = Vector3.Distance(lion.transform.position, transform.position);
 
 
-        if (distance < 70f && distance > 4f)
+        if (distance < 70f && distance > 4f && !is_death_animation_played)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(galop.name);
@@ -290,7 +290,7 @@ public class ZebraBehaviorManager : MonoBehaviour {
         float distance = Vector3.Distance(lion.transform.position, transform.position);
 
 
-        if (distance < 70f && distance > 4f)
+        if (distance < 70f && distance > 4f && !is_death_animation_played)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(galop.name);
@@ -325,7 +325,7 @@ public class ZebraBehaviorManager : MonoBehaviour {
         float distance = Vector3.Distance(lion.transform.position, transform.position);
 
 
-        if (distance < 70f && distance > 4f)
+        if (distance < 70f && distance > 4f && !is_death_animation_played)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(galop.name);

@@ -13,6 +13,12 @@ public class HuntTests
     public void StagLevelOneCompletesAndUnlocksTheNext()
     {
         FPSInputController hunt = Game.Hunt("Stag", "1");
+        GameObject near = Nearest("Stag");
+        Vector3 grazing = near.transform.position;
+        near.transform.position = new Vector3(6, 0, 8);
+        Engine.Wait(1);
+        Assert.True(near.transform.position.magnitude > 10.5f);
+        near.transform.position = grazing;
         Game.Shoot(Nearest("Stag"));
         Assert.Equal(3, PlayerPrefs.GetInt(AppLevelData.CASH_EARNED));
         Assert.Equal(0f, AppLevelData.Instance.Killed);
@@ -47,6 +53,14 @@ public class HuntTests
         Assert.Null(GameObject.Find("PlayerCamera"));
         Animation herd = GameObject.Find("otherStag").GetComponent<Animation>();
         Assert.False(herd.IsPlaying("run"));
+        herd.transform.rotation = Quaternion.Euler(0, 90, 0);
+        Vector3 grazing = herd.transform.position;
+        for (int i = 0; i < 10; i++)
+        {
+            herd.Play("walk");
+            Engine.Step();
+        }
+        Assert.True(herd.transform.position.x < grazing.x - 0.2f && herd.transform.position.z == grazing.z);
         Game.WaitFor(() => !Trailer.isGameTrailer, 30);
         Engine.Step();
         Assert.NotNull(GameObject.Find("PlayerCamera"));
@@ -104,13 +118,19 @@ public class HuntTests
         Assert.True(rifle.GetComponent<Animation>().IsPlaying("Fire"));
         Engine.Wait(0.6f);
         Assert.True(rifle.GetComponent<Animation>().IsPlaying("Reload"));
+        Engine.Wait(1.5f);
+        Game.Press("ShootBtnStyle");
+        Game.Press("GunChangeStyle");
+        Engine.Wait(0.6f);
+        Assert.True(rifle.GetComponent<Animation>().IsPlaying("Reload"));
+        Assert.False(GameObject.Find("Rifle3").GetComponent<Animation>().IsPlaying("Reload"));
 
         Engine.Wait(2);
         Game.Press("PauseBtnStyle");
         Game.Press("PDRestartBtnStyle");
         Assert.Equal("1", Application.loadedLevelName);
         Assert.True(Time.timeSinceLevelLoad < 0.1f);
-        Assert.NotNull(GameObject.Find("Rifle2"));
+        Assert.NotNull(GameObject.Find("Rifle3"));
         Game.Press("PauseBtnStyle");
         Game.Press("PDMenuBtnStyle");
         Assert.Equal("MainMenu", Application.loadedLevelName);
@@ -151,16 +171,26 @@ public class HuntTests
         Assert.Equal(2, PlayerPrefs.GetInt("Lion"));
     }
 
+    // The lion catching its prey fails the level 2 s later; the caught prey stays down even when
+    // the lion steps off again.
     [Fact]
-    public void LionReachingTheStagFailsTwoSecondsLater()
+    public void LionReachingItsPreyFailsTwoSecondsLater()
     {
-        Game.Hunt("Lion", "2");
-        GameObject lion = GameObject.Find("LION"), stag = GameObject.Find("STAG");
-        Game.WaitFor(() => Vector3.Distance(lion.transform.position, stag.transform.position) < 3, 40);
-        Engine.Wait(1.9f);
-        Assert.False(FPSInputController.LevelFailedDialog);
-        Engine.Wait(0.2f);
-        Assert.True(FPSInputController.LevelFailedDialog);
+        foreach (var (level, name, run) in new[] { ("2", "STAG", "run"), ("3", "ZEBRA", "galop"), ("4", "COW", "run"), ("5", "GOAT", "run") })
+        {
+            Game.Hunt("Lion", level);
+            GameObject lion = GameObject.Find("LION"), prey = GameObject.Find(name);
+            Game.WaitFor(() => Vector3.Distance(lion.transform.position, prey.transform.position) < 3, 60);
+            Engine.Wait(1.9f);
+            Assert.False(FPSInputController.LevelFailedDialog);
+            Engine.Wait(0.2f);
+            Assert.True(FPSInputController.LevelFailedDialog);
+            Vector3 caught = prey.transform.position;
+            lion.transform.position += (lion.transform.position - caught).normalized * 10;
+            Engine.Step();
+            Assert.False(prey.GetComponent<Animation>().IsPlaying(run), name);
+            Assert.Equal(caught, prey.transform.position);
+        }
     }
 
     // The rhino charges the player; a hit stops it and drains "Rhino Health", it resumes after

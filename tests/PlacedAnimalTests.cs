@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -28,6 +29,36 @@ public class PlacedAnimalTests
             Assert.Equal(1f, AppLevelData.Instance.Killed);
             Assert.Equal(0f, AppLevelData.Missed);
             Assert.False(FPSInputController.LevelFailedDialog, tag);
+        }
+    }
+
+    static string Clip(GameObject animal)
+    {
+        return animal.GetComponent<Animation>().Cast<AnimationState>().First(s => s.enabled).name;
+    }
+
+    // A miss turns each animal to one reaction that holds: a charge, a flight straight away from
+    // the player, or a look-around in place.
+    [Fact]
+    public void AMissStartsOneReactionEach()
+    {
+        foreach (string tag in Hunts.Append("Rhino"))
+        {
+            GameObject[] animals = Hunt(tag, tag == "Wolf" ? "2" : "9");
+            UnityEngine.Random.InitState(3);
+            Engine.Drag(320, 600, 320, 300, 0.2f);
+            Game.Press("ShootBtnStyle");
+            Engine.Step();
+            string[] clips = animals.Select(Clip).ToArray();
+            float[] start = animals.Select(a => a.transform.position.magnitude).ToArray();
+            for (int i = 0; i < 100; i++)
+            {
+                Engine.Step();
+                Assert.Equal(clips, animals.Select(Clip));
+            }
+            Assert.True(AppLevelData.Instance.ShotPlayed, tag);
+            Assert.Contains(animals, a => a.transform.position.magnitude > start[Array.IndexOf(animals, a)] + 1);
+            Assert.Contains(animals, a => a.transform.position.magnitude == start[Array.IndexOf(animals, a)]);
         }
     }
 
