@@ -203,16 +203,16 @@ public class RhinoBehaviorManager : MonoBehaviour
 		Player = GameObject.Find("PlayerPosition");
 		float x = UnityEngine.Random.Range(Player.transform.position.x - 10f, Player.transform.position.x + 10f);
 		float z = UnityEngine.Random.Range(Player.transform.position.z + 100f, Player.transform.position.z + 150f);
-		base.transform.position = new Vector3(x, base.transform.position.y, z);
+		transform.position = new Vector3(x, transform.position.y, z);
 	}
 
 	private void StartLevelTwoBehavior()
 	{
 		Player = GameObject.Find("PlayerPosition");
 		float x = UnityEngine.Random.Range(Player.transform.position.x - 30f, Player.transform.position.x + 30f);
-		float y = base.transform.position.y;
+		float y = transform.position.y;
 		float z = UnityEngine.Random.Range(Player.transform.position.z + 110f, Player.transform.position.z + 150f);
-		base.transform.position = new Vector3(x, y, z);
+		transform.position = new Vector3(x, y, z);
 	}
 
 	private void StartLevelThreeBehavior()
@@ -220,63 +220,63 @@ public class RhinoBehaviorManager : MonoBehaviour
 		Player = GameObject.Find("PlayerPosition");
 		// The x range is not centred: 60 units to one side but only 30 to the other.
 		float x = UnityEngine.Random.Range(Player.transform.position.x - 60f, Player.transform.position.x + 30f);
-		float y = base.transform.position.y;
+		float y = transform.position.y;
 		float z = UnityEngine.Random.Range(Player.transform.position.z + 200f, Player.transform.position.z + 220f);
-		base.transform.position = new Vector3(x, y, z);
+		transform.position = new Vector3(x, y, z);
 	}
 
 	private void StartLevelFourBehavior()
 	{
 		Player = GameObject.Find("PlayerPosition");
 		float x = UnityEngine.Random.Range(Player.transform.position.x - 30f, Player.transform.position.x + 30f);
-		float y = base.transform.position.y;
+		float y = transform.position.y;
 		float z = UnityEngine.Random.Range(Player.transform.position.z + 150f, Player.transform.position.z + 200f);
-		base.transform.position = new Vector3(x, y, z);
+		transform.position = new Vector3(x, y, z);
 	}
 
 	private void StartLevelFiveBehavior()
 	{
 		Player = GameObject.Find("PlayerPosition");
 		float x = UnityEngine.Random.Range(Player.transform.position.x - 20f, Player.transform.position.x + 20f);
-		float y = base.transform.position.y;
+		float y = transform.position.y;
 		float z = UnityEngine.Random.Range(Player.transform.position.z + 150f, Player.transform.position.z + 200f);
-		base.transform.position = new Vector3(x, y, z);
+		transform.position = new Vector3(x, y, z);
 	}
 
 	private void StartLevelSixBehavior()
 	{
 		Player = GameObject.Find("PlayerPosition");
 		float x = UnityEngine.Random.Range(Player.transform.position.x - 20f, Player.transform.position.x + 30f);
-		float y = base.transform.position.y;
+		float y = transform.position.y;
 		float z = UnityEngine.Random.Range(Player.transform.position.z + 150f, Player.transform.position.z + 180f);
-		base.transform.position = new Vector3(x, y, z);
+		transform.position = new Vector3(x, y, z);
 	}
 
 	private void StartLevelSevenBehavior()
 	{
 		Player = GameObject.Find("PlayerPosition");
 		float x = UnityEngine.Random.Range(Player.transform.position.x - 30f, Player.transform.position.x + 30f);
-		float y = base.transform.position.y;
+		float y = transform.position.y;
 		float z = UnityEngine.Random.Range(Player.transform.position.z + 150f, Player.transform.position.z + 180f);
-		base.transform.position = new Vector3(x, y, z);
+		transform.position = new Vector3(x, y, z);
 	}
 
 	private void StartLevelEightBehavior()
 	{
 		Player = GameObject.Find("PlayerPosition");
 		float x = UnityEngine.Random.Range(Player.transform.position.x - 30f, Player.transform.position.x + 30f);
-		float y = base.transform.position.y;
+		float y = transform.position.y;
 		float z = UnityEngine.Random.Range(Player.transform.position.z + 150f, Player.transform.position.z + 180f);
-		base.transform.position = new Vector3(x, y, z);
+		transform.position = new Vector3(x, y, z);
 	}
 
 	private void StartLevelNineBehavior()
 	{
 		Player = GameObject.Find("PlayerPosition");
 		float x = UnityEngine.Random.Range(Player.transform.position.x - 30f, Player.transform.position.x + 30f);
-		float y = base.transform.position.y;
+		float y = transform.position.y;
 		float z = UnityEngine.Random.Range(Player.transform.position.z + 150f, Player.transform.position.z + 180f);
-		base.transform.position = new Vector3(x, y, z);
+		transform.position = new Vector3(x, y, z);
 	}
 
 	/// <summary>
@@ -286,13 +286,13 @@ public class RhinoBehaviorManager : MonoBehaviour
 	/// </summary>
 	private void LevelOneBehavior()
 	{
-		GameObject gameObject = GameObject.Find("PlayerPosition");
+		GameObject player = GameObject.Find("PlayerPosition");
 		// The player catch radius is 5 units; the prey stages use 3.
-		if (Vector3.Distance(gameObject.transform.position, base.transform.position) < 5f)
+		if (Vector3.Distance(player.transform.position, transform.position) < 5f)
 		{
 			if (!isLevelFail)
 			{
-				base.gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
+				gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
 				StartCoroutine(LevelFail());
 				isLevelFail = true;
 				// Starts the bleed overlay; only stage one does this.
@@ -302,114 +302,114 @@ public class RhinoBehaviorManager : MonoBehaviour
 		else if (!is_bullet_hit)
 		{
 			// Turns to face the target before moving, so the run animation points the right way.
-			base.transform.LookAt(gameObject.transform.position);
-			base.gameObject.GetComponentInChildren<Animation>().Play(run.name);
+			transform.LookAt(player.transform.position);
+			gameObject.GetComponentInChildren<Animation>().Play(run.name);
 			// MoveTowards never overshoots, so the animal stops exactly on the target instead of
 			// passing it. At runSpeed 5 and 60 frames a second, it covers about 0.083 units per
 			// frame.
-			base.transform.position = Vector3.MoveTowards(base.transform.position, gameObject.transform.position, runSpeed * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, player.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
 			// This is set every frame while is_bullet_hit stays true, so health keeps draining
 			// each frame until the flag is cleared.
-			base.gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
+			gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
 		}
 	}
 
 	private void LevelTwoBehavior()
 	{
 		Deer = GameObject.FindGameObjectWithTag("Stag");
-		if (Vector3.Distance(Deer.transform.position, base.transform.position) < 3f)
+		if (Vector3.Distance(Deer.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
-				base.gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
+				gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
 				StartCoroutine(LevelFail());
 				isLevelFail = true;
 			}
 		}
 		else if (!is_bullet_hit)
 		{
-			base.transform.LookAt(Deer.transform.position);
-			base.gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Deer.transform.position, runSpeed * Time.deltaTime);
+			transform.LookAt(Deer.transform.position);
+			gameObject.GetComponentInChildren<Animation>().Play(run.name);
+			transform.position = Vector3.MoveTowards(transform.position, Deer.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
-			base.gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
+			gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
 		}
 	}
 
 	private void LevelThreeBehavior()
 	{
 		Zebra = GameObject.FindGameObjectWithTag("Zebra");
-		if (Vector3.Distance(Zebra.transform.position, base.transform.position) < 3f)
+		if (Vector3.Distance(Zebra.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
-				base.gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
+				gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
 				StartCoroutine(LevelFail());
 				isLevelFail = true;
 			}
 		}
 		else if (!is_bullet_hit)
 		{
-			base.transform.LookAt(Zebra.transform.position);
-			base.gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Zebra.transform.position, runSpeed * Time.deltaTime);
+			transform.LookAt(Zebra.transform.position);
+			gameObject.GetComponentInChildren<Animation>().Play(run.name);
+			transform.position = Vector3.MoveTowards(transform.position, Zebra.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
-			base.gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
+			gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
 		}
 	}
 
 	private void LevelFourBehavior()
 	{
 		Cow = GameObject.FindGameObjectWithTag("Cow");
-		if (Vector3.Distance(Cow.transform.position, base.transform.position) < 3f)
+		if (Vector3.Distance(Cow.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
-				base.gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
+				gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
 				StartCoroutine(LevelFail());
 				isLevelFail = true;
 			}
 		}
 		else if (!is_bullet_hit)
 		{
-			base.transform.LookAt(Cow.transform.position);
-			base.gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Cow.transform.position, runSpeed * Time.deltaTime);
+			transform.LookAt(Cow.transform.position);
+			gameObject.GetComponentInChildren<Animation>().Play(run.name);
+			transform.position = Vector3.MoveTowards(transform.position, Cow.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
-			base.gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
+			gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
 		}
 	}
 
 	private void LevelFiveBehavior()
 	{
 		Goat = GameObject.FindGameObjectWithTag("Goat");
-		if (Vector3.Distance(Goat.transform.position, base.transform.position) < 3f)
+		if (Vector3.Distance(Goat.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
-				base.gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
+				gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
 				StartCoroutine(LevelFail());
 				isLevelFail = true;
 			}
 		}
 		else if (!is_bullet_hit)
 		{
-			base.transform.LookAt(Goat.transform.position);
-			base.gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+			transform.LookAt(Goat.transform.position);
+			gameObject.GetComponentInChildren<Animation>().Play(run.name);
+			transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
-			base.gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
+			gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
 		}
 	}
 
@@ -417,7 +417,7 @@ public class RhinoBehaviorManager : MonoBehaviour
 	{
 		// The behavior differs by GameObject name, so renaming a scene object changes which target
 		// it hunts.
-		if (base.gameObject.name == "LION")
+		if (gameObject.name == "LION")
 		{
 			Goat = GameObject.FindGameObjectWithTag("Zebra");
 		}
@@ -425,30 +425,30 @@ public class RhinoBehaviorManager : MonoBehaviour
 		{
 			Goat = GameObject.FindGameObjectWithTag("Stag");
 		}
-		if (Vector3.Distance(Goat.transform.position, base.transform.position) < 3f)
+		if (Vector3.Distance(Goat.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
-				base.gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
+				gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
 				StartCoroutine(LevelFail());
 				isLevelFail = true;
 			}
 		}
 		else if (!is_bullet_hit)
 		{
-			base.transform.LookAt(Goat.transform.position);
-			base.gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+			transform.LookAt(Goat.transform.position);
+			gameObject.GetComponentInChildren<Animation>().Play(run.name);
+			transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
-			base.gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
+			gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
 		}
 	}
 
 	private void LevelSevenBehavior()
 	{
-		if (base.gameObject.name == "LION")
+		if (gameObject.name == "LION")
 		{
 			Goat = GameObject.FindGameObjectWithTag("Cow");
 		}
@@ -456,24 +456,24 @@ public class RhinoBehaviorManager : MonoBehaviour
 		{
 			Goat = GameObject.FindGameObjectWithTag("Goat");
 		}
-		if (Vector3.Distance(Goat.transform.position, base.transform.position) < 3f)
+		if (Vector3.Distance(Goat.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
-				base.gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
+				gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
 				StartCoroutine(LevelFail());
 				isLevelFail = true;
 			}
 		}
 		else if (!is_bullet_hit)
 		{
-			base.transform.LookAt(Goat.transform.position);
-			base.gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+			transform.LookAt(Goat.transform.position);
+			gameObject.GetComponentInChildren<Animation>().Play(run.name);
+			transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
-			base.gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
+			gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
 		}
 	}
 
@@ -481,11 +481,11 @@ public class RhinoBehaviorManager : MonoBehaviour
 	{
 		// Targets are found by object name here instead of tag, so two animals of the same kind
 		// can each pair with their own prey.
-		if (base.gameObject.name == "LION1")
+		if (gameObject.name == "LION1")
 		{
 			Goat = GameObject.Find("ZEBRA1");
 		}
-		else if (base.gameObject.name == "LION2")
+		else if (gameObject.name == "LION2")
 		{
 			Goat = GameObject.Find("ZEBRA2");
 		}
@@ -493,34 +493,34 @@ public class RhinoBehaviorManager : MonoBehaviour
 		{
 			Goat = GameObject.Find("COW");
 		}
-		if (Vector3.Distance(Goat.transform.position, base.transform.position) < 3f)
+		if (Vector3.Distance(Goat.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
-				base.gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
+				gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
 				StartCoroutine(LevelFail());
 				isLevelFail = true;
 			}
 		}
 		else if (!is_bullet_hit)
 		{
-			base.transform.LookAt(Goat.transform.position);
-			base.gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+			transform.LookAt(Goat.transform.position);
+			gameObject.GetComponentInChildren<Animation>().Play(run.name);
+			transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
-			base.gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
+			gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
 		}
 	}
 
 	private void LevelNineBehavior()
 	{
-		if (base.gameObject.name == "LION")
+		if (gameObject.name == "LION")
 		{
 			Goat = GameObject.Find("ZEBRA1");
 		}
-		else if (base.gameObject.name == "LIONESS1")
+		else if (gameObject.name == "LIONESS1")
 		{
 			Goat = GameObject.Find("ZEBRA2");
 		}
@@ -528,24 +528,24 @@ public class RhinoBehaviorManager : MonoBehaviour
 		{
 			Goat = GameObject.Find("COW");
 		}
-		if (Vector3.Distance(Goat.transform.position, base.transform.position) < 3f)
+		if (Vector3.Distance(Goat.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
-				base.gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
+				gameObject.GetComponentInChildren<Animation>().Play(idleEat.name);
 				StartCoroutine(LevelFail());
 				isLevelFail = true;
 			}
 		}
 		else if (!is_bullet_hit)
 		{
-			base.transform.LookAt(Goat.transform.position);
-			base.gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+			transform.LookAt(Goat.transform.position);
+			gameObject.GetComponentInChildren<Animation>().Play(run.name);
+			transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
-			base.gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
+			gameObject.GetComponent<RhinoHealthController>().isShootbyPlayer = true;
 		}
 	}
 
@@ -556,20 +556,20 @@ public class RhinoBehaviorManager : MonoBehaviour
 			return;
 		}
 		// Only stages one to three compute the distance, and the result is never drawn or stored.
-		float num = 0f;
+		float dist = 0f;
 		if (!isLevelFail)
 		{
 			if (Application.loadedLevelName.Equals("1"))
 			{
-				num = Vector3.Distance(base.transform.position, Player.transform.position);
+				dist = Vector3.Distance(transform.position, Player.transform.position);
 			}
 			else if (Application.loadedLevelName.Equals("2"))
 			{
-				num = Vector3.Distance(base.transform.position, Deer.transform.position);
+				dist = Vector3.Distance(transform.position, Deer.transform.position);
 			}
 			else if (Application.loadedLevelName.Equals("3"))
 			{
-				num = Vector3.Distance(base.transform.position, Zebra.transform.position);
+				dist = Vector3.Distance(transform.position, Zebra.transform.position);
 			}
 		}
 	}
