@@ -26,7 +26,7 @@ public class LionBehaviorManager : MonoBehaviour
     private GameObject Deer;
     private GameObject Zebra;
     private GameObject Cow;
-    private GameObject Goat;
+    private GameObject Prey;
     public GameObject playerCamera;
     public GameObject trailerCamera;
     
@@ -377,8 +377,8 @@ public class LionBehaviorManager : MonoBehaviour
     }
     void LevelFiveBehavior()
     {
-        Goat = GameObject.FindGameObjectWithTag("Goat");
-        if (Vector3.Distance(Goat.transform.position, transform.position) < 3)
+        Prey = GameObject.FindGameObjectWithTag("Goat");
+        if (Vector3.Distance(Prey.transform.position, transform.position) < 3)
         {
             if (!isLevelFail)
             {
@@ -391,9 +391,9 @@ public class LionBehaviorManager : MonoBehaviour
         {
             if (!is_bullet_hit)
             {
-                transform.LookAt(Goat.transform.position);
+                transform.LookAt(Prey.transform.position);
                 lion.GetComponent<Animation>().Play(run.name);
-                transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
             }
             else if (is_bullet_hit && is_bullet_hit)
             {
@@ -405,12 +405,12 @@ public class LionBehaviorManager : MonoBehaviour
     void LevelSixBehavior()
     {
         // Several predators share this level: the one named "LION" chases a Zebra, and any other
-        // chases a Stag. The Goat field is reused for any prey.
+        // chases a Stag.
         if (gameObject.name == "LION")
-            Goat = GameObject.FindGameObjectWithTag("Zebra");
+            Prey = GameObject.FindGameObjectWithTag("Zebra");
         else
-            Goat = GameObject.FindGameObjectWithTag("Stag");
-        if (Vector3.Distance(Goat.transform.position, transform.position) < 3)
+            Prey = GameObject.FindGameObjectWithTag("Stag");
+        if (Vector3.Distance(Prey.transform.position, transform.position) < 3)
         {
             if (!isLevelFail)
             {
@@ -423,9 +423,9 @@ public class LionBehaviorManager : MonoBehaviour
         {
             if (!is_bullet_hit)
             {
-                transform.LookAt(Goat.transform.position);
+                transform.LookAt(Prey.transform.position);
                 lion.GetComponent<Animation>().Play(run.name);
-                transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
             }
             else if (is_bullet_hit)
             {
@@ -437,10 +437,10 @@ public class LionBehaviorManager : MonoBehaviour
     void LevelSevenBehavior()
     {
         if (gameObject.name == "LION")
-            Goat = GameObject.FindGameObjectWithTag("Cow");
+            Prey = GameObject.FindGameObjectWithTag("Cow");
         else
-            Goat = GameObject.FindGameObjectWithTag("Goat");
-        if (Vector3.Distance(Goat.transform.position, transform.position) < 3)
+            Prey = GameObject.FindGameObjectWithTag("Goat");
+        if (Vector3.Distance(Prey.transform.position, transform.position) < 3)
         {
             if (!isLevelFail)
             {
@@ -453,9 +453,9 @@ public class LionBehaviorManager : MonoBehaviour
         {
             if (!is_bullet_hit)
             {
-                transform.LookAt(Goat.transform.position);
+                transform.LookAt(Prey.transform.position);
                 lion.GetComponent<Animation>().Play(run.name);
-                transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
             }
             else if (is_bullet_hit && is_bullet_hit)
             {
@@ -472,17 +472,17 @@ public class LionBehaviorManager : MonoBehaviour
         // to "COW".
         if (gameObject.name == "LION1")
         {
-            Goat = GameObject.Find("ZEBRA1");
+            Prey = GameObject.Find("ZEBRA1");
         }
         else if (gameObject.name == "LION2")
         {
-            Goat = GameObject.Find("ZEBRA2");
+            Prey = GameObject.Find("ZEBRA2");
         }
         else
         {
-            Goat = GameObject.Find("COW");
+            Prey = GameObject.Find("COW");
         }
-        if (Vector3.Distance(Goat.transform.position, transform.position) < 3)
+        if (Vector3.Distance(Prey.transform.position, transform.position) < 3)
         {
             if (!isLevelFail)
             {
@@ -495,9 +495,9 @@ public class LionBehaviorManager : MonoBehaviour
         {
             if (!is_bullet_hit)
             {
-                transform.LookAt(Goat.transform.position);
+                transform.LookAt(Prey.transform.position);
                 lion.GetComponent<Animation>().Play(run.name);
-                transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
             }
             else if (is_bullet_hit && is_bullet_hit)
             {
@@ -512,17 +512,17 @@ public class LionBehaviorManager : MonoBehaviour
     {
         if (gameObject.name == "LION")
         {
-            Goat = GameObject.Find("ZEBRA1");
+            Prey = GameObject.Find("ZEBRA1");
         }
         else if (gameObject.name == "LIONESS1")
         {
-            Goat = GameObject.Find("ZEBRA2");
+            Prey = GameObject.Find("ZEBRA2");
         }
         else
         {
-            Goat = GameObject.Find("COW");
+            Prey = GameObject.Find("COW");
         }
-        if (Vector3.Distance(Goat.transform.position, transform.position) < 3)
+        if (Vector3.Distance(Prey.transform.position, transform.position) < 3)
         {
             if (!isLevelFail)
             {
@@ -535,9 +535,9 @@ public class LionBehaviorManager : MonoBehaviour
         {
             if (!is_bullet_hit)
             {
-                transform.LookAt(Goat.transform.position);
+                transform.LookAt(Prey.transform.position);
                 lion.GetComponent<Animation>().Play(run.name);
-                transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
             }
             else if (is_bullet_hit && is_bullet_hit)
             {

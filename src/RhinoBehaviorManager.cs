@@ -59,7 +59,7 @@ public class RhinoBehaviorManager : MonoBehaviour
 
 	private GameObject Cow;
 
-	private GameObject Goat;
+	private GameObject Prey;
 
 	public GameObject playerCamera;
 
@@ -391,8 +391,8 @@ public class RhinoBehaviorManager : MonoBehaviour
 
 	private void LevelFiveBehavior()
 	{
-		Goat = GameObject.FindGameObjectWithTag("Goat");
-		if (Vector3.Distance(Goat.transform.position, transform.position) < 3f)
+		Prey = GameObject.FindGameObjectWithTag("Goat");
+		if (Vector3.Distance(Prey.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
@@ -403,9 +403,9 @@ public class RhinoBehaviorManager : MonoBehaviour
 		}
 		else if (!is_bullet_hit)
 		{
-			transform.LookAt(Goat.transform.position);
+			transform.LookAt(Prey.transform.position);
 			gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
@@ -419,13 +419,13 @@ public class RhinoBehaviorManager : MonoBehaviour
 		// it hunts.
 		if (gameObject.name == "LION")
 		{
-			Goat = GameObject.FindGameObjectWithTag("Zebra");
+			Prey = GameObject.FindGameObjectWithTag("Zebra");
 		}
 		else
 		{
-			Goat = GameObject.FindGameObjectWithTag("Stag");
+			Prey = GameObject.FindGameObjectWithTag("Stag");
 		}
-		if (Vector3.Distance(Goat.transform.position, transform.position) < 3f)
+		if (Vector3.Distance(Prey.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
@@ -436,9 +436,9 @@ public class RhinoBehaviorManager : MonoBehaviour
 		}
 		else if (!is_bullet_hit)
 		{
-			transform.LookAt(Goat.transform.position);
+			transform.LookAt(Prey.transform.position);
 			gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
@@ -450,13 +450,13 @@ public class RhinoBehaviorManager : MonoBehaviour
 	{
 		if (gameObject.name == "LION")
 		{
-			Goat = GameObject.FindGameObjectWithTag("Cow");
+			Prey = GameObject.FindGameObjectWithTag("Cow");
 		}
 		else
 		{
-			Goat = GameObject.FindGameObjectWithTag("Goat");
+			Prey = GameObject.FindGameObjectWithTag("Goat");
 		}
-		if (Vector3.Distance(Goat.transform.position, transform.position) < 3f)
+		if (Vector3.Distance(Prey.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
@@ -467,9 +467,9 @@ public class RhinoBehaviorManager : MonoBehaviour
 		}
 		else if (!is_bullet_hit)
 		{
-			transform.LookAt(Goat.transform.position);
+			transform.LookAt(Prey.transform.position);
 			gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
@@ -483,17 +483,17 @@ public class RhinoBehaviorManager : MonoBehaviour
 		// can each pair with their own prey.
 		if (gameObject.name == "LION1")
 		{
-			Goat = GameObject.Find("ZEBRA1");
+			Prey = GameObject.Find("ZEBRA1");
 		}
 		else if (gameObject.name == "LION2")
 		{
-			Goat = GameObject.Find("ZEBRA2");
+			Prey = GameObject.Find("ZEBRA2");
 		}
 		else
 		{
-			Goat = GameObject.Find("COW");
+			Prey = GameObject.Find("COW");
 		}
-		if (Vector3.Distance(Goat.transform.position, transform.position) < 3f)
+		if (Vector3.Distance(Prey.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
@@ -504,9 +504,9 @@ public class RhinoBehaviorManager : MonoBehaviour
 		}
 		else if (!is_bullet_hit)
 		{
-			transform.LookAt(Goat.transform.position);
+			transform.LookAt(Prey.transform.position);
 			gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
@@ -518,17 +518,17 @@ public class RhinoBehaviorManager : MonoBehaviour
 	{
 		if (gameObject.name == "LION")
 		{
-			Goat = GameObject.Find("ZEBRA1");
+			Prey = GameObject.Find("ZEBRA1");
 		}
 		else if (gameObject.name == "LIONESS1")
 		{
-			Goat = GameObject.Find("ZEBRA2");
+			Prey = GameObject.Find("ZEBRA2");
 		}
 		else
 		{
-			Goat = GameObject.Find("COW");
+			Prey = GameObject.Find("COW");
 		}
-		if (Vector3.Distance(Goat.transform.position, transform.position) < 3f)
+		if (Vector3.Distance(Prey.transform.position, transform.position) < 3f)
 		{
 			if (!isLevelFail)
 			{
@@ -539,9 +539,9 @@ public class RhinoBehaviorManager : MonoBehaviour
 		}
 		else if (!is_bullet_hit)
 		{
-			transform.LookAt(Goat.transform.position);
+			transform.LookAt(Prey.transform.position);
 			gameObject.GetComponentInChildren<Animation>().Play(run.name);
-			transform.position = Vector3.MoveTowards(transform.position, Goat.transform.position, runSpeed * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
 		}
 		else if (is_bullet_hit)
 		{
