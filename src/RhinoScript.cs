@@ -33,12 +33,12 @@ public class RhinoScript : MonoBehaviour
 		transform.GetComponent<Animation>().Play("walk");
 		Rhinos = GameObject.FindGameObjectsWithTag("Rhino");
 		BoxColliders = GetComponents<BoxCollider>();
-		foreach(GameObject bunny in Rhinos)
+		foreach(GameObject rhino in Rhinos)
 		{
-			BoxCollider_Rhinos = bunny.GetComponents<BoxCollider>();
+			BoxCollider_Rhinos = rhino.GetComponents<BoxCollider>();
 			for(int i=0;i<2;i++)
 			{
-				if( bunny != gameObject)
+				if( rhino != gameObject)
 				{
 				}
 			}
@@ -285,8 +285,8 @@ public class RhinoScript : MonoBehaviour
 		transform.GetComponent<Animation>().Play("death");
 		GetComponent<Rigidbody>().constraints =RigidbodyConstraints.None;
 		AppLevelData.Instance.ShotPlayed = false;
-		BoxCollider[] sphereColliders = GetComponent<Rigidbody>().GetComponents<BoxCollider>();
-		foreach(BoxCollider sphereCollider in sphereColliders)
+		BoxCollider[] boxColliders = GetComponent<Rigidbody>().GetComponents<BoxCollider>();
+		foreach(BoxCollider boxCollider in boxColliders)
 		{
 		}
 	}

@@ -15,8 +15,8 @@ public class WolfScript : MonoBehaviour
 	private int rand;
 	private int randomActionSelect;
 
-	GameObject[] Rhinos;
-	BoxCollider[] BoxCollider_Rhinos;
+	GameObject[] Wolves;
+	BoxCollider[] BoxCollider_Wolves;
 	BoxCollider[] BoxColliders;
 	bool Is_Opposit_destination_Set=false;
 	bool Is_LookAround_Set=false;
@@ -25,19 +25,19 @@ public class WolfScript : MonoBehaviour
 	{
 		rand = UnityEngine.Random.Range (0, 5);
 		transform.GetComponent<Animation>().Play("walk");
-		Rhinos = GameObject.FindGameObjectsWithTag("Wolf");
+		Wolves = GameObject.FindGameObjectsWithTag("Wolf");
 		BoxColliders = GetComponents<BoxCollider>();
-		foreach(GameObject bunny in Rhinos)
+		foreach(GameObject wolf in Wolves)
 		{
-			BoxCollider_Rhinos = bunny.GetComponents<BoxCollider>();
+			BoxCollider_Wolves = wolf.GetComponents<BoxCollider>();
 			// Every wolf needs at least two BoxColliders, or the indexing at [0], [1] and [i]
 			// throws. Both of this wolf's colliders ignore both of every other wolf's.
 			for(int i=0;i<2;i++)
 			{
-				if( bunny != gameObject)
+				if( wolf != gameObject)
 				{
-					Physics.IgnoreCollision(BoxColliders[0], BoxCollider_Rhinos[i]); 
-					Physics.IgnoreCollision(BoxColliders[1], BoxCollider_Rhinos[i]); 
+					Physics.IgnoreCollision(BoxColliders[0], BoxCollider_Wolves[i]); 
+					Physics.IgnoreCollision(BoxColliders[1], BoxCollider_Wolves[i]); 
 				}
 			}
 		}
