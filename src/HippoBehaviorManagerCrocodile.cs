@@ -16,7 +16,7 @@ public class HippoBehaviorManagerCrocodile : MonoBehaviour
 	public float runSpeed = 5f;
 	public bool is_bullet_hit;
 	public bool  is_death_animation_played;
-	GameObject StagRelativePos;
+	GameObject HippoRelativePos;
 	bool isStateChange;
 	float waitToChange;
 	AnimationClip currentAnimation;
@@ -99,30 +99,30 @@ public class HippoBehaviorManagerCrocodile : MonoBehaviour
 	
 	void StartLevelSixBehavior()
 	{	
-		StagRelativePos = GameObject.Find("HippoRelativePos");
+		HippoRelativePos = GameObject.Find("HippoRelativePos");
 		// Spawn is random within 30 units along +x and ±50 along z of the "HippoRelativePos"
 		// object, which must exist in the scene.
-		float randomX = Random.Range(StagRelativePos.transform.position.x, StagRelativePos.transform.position.x + 30.0f);
-		float yPos = StagRelativePos.transform.position.y;
-		float randomZ = Random.Range(StagRelativePos.transform.position.z - 50.0f, StagRelativePos.transform.position.z + 50.0f);
+		float randomX = Random.Range(HippoRelativePos.transform.position.x, HippoRelativePos.transform.position.x + 30.0f);
+		float yPos = HippoRelativePos.transform.position.y;
+		float randomZ = Random.Range(HippoRelativePos.transform.position.z - 50.0f, HippoRelativePos.transform.position.z + 50.0f);
 		transform.position = new Vector3(randomX, yPos, randomZ);
 	}
 	
 	void StartLevelEightBehavior()
 	{	
-		StagRelativePos = GameObject.Find("HippoRelativePos");
-		float randomX = Random.Range(StagRelativePos.transform.position.x, StagRelativePos.transform.position.x + 30.0f);
-		float yPos = StagRelativePos.transform.position.y;
-		float randomZ = Random.Range(StagRelativePos.transform.position.z - 50.0f, StagRelativePos.transform.position.z + 50.0f);
+		HippoRelativePos = GameObject.Find("HippoRelativePos");
+		float randomX = Random.Range(HippoRelativePos.transform.position.x, HippoRelativePos.transform.position.x + 30.0f);
+		float yPos = HippoRelativePos.transform.position.y;
+		float randomZ = Random.Range(HippoRelativePos.transform.position.z - 50.0f, HippoRelativePos.transform.position.z + 50.0f);
 		transform.position = new Vector3(randomX, yPos, randomZ);
 	}
 	
 	void StartLevelNineBehavior()
 	{	
-		StagRelativePos = GameObject.Find("HippoRelativePos");
-		float randomX = Random.Range(StagRelativePos.transform.position.x, StagRelativePos.transform.position.x + 30.0f);
-		float yPos = StagRelativePos.transform.position.y;
-		float randomZ = Random.Range(StagRelativePos.transform.position.z - 50.0f, StagRelativePos.transform.position.z + 50.0f);
+		HippoRelativePos = GameObject.Find("HippoRelativePos");
+		float randomX = Random.Range(HippoRelativePos.transform.position.x, HippoRelativePos.transform.position.x + 30.0f);
+		float yPos = HippoRelativePos.transform.position.y;
+		float randomZ = Random.Range(HippoRelativePos.transform.position.z - 50.0f, HippoRelativePos.transform.position.z + 50.0f);
 		transform.position = new Vector3(randomX, yPos, randomZ);
 	}
 	

@@ -21,7 +21,7 @@ public class PigBehaviorCrocodileLevel : MonoBehaviour
 	public bool is_death_animation_played;
 	
 	public float runSpeed=15;
-	GameObject StagRelativePos;
+	GameObject PigRelativePos;
 	
 	bool isStateChange;
 	float waitToChange;
@@ -95,37 +95,37 @@ public class PigBehaviorCrocodileLevel : MonoBehaviour
 	}
 	
 	void StartLevelSevenBehavior(){
-		StagRelativePos = GameObject.Find("PigRelativePos");
+		PigRelativePos = GameObject.Find("PigRelativePos");
 	
 		// X lies between the anchor and 30 units beyond it, and Z within 50 units either side,
 		// e.g. an anchor at (10, 0, 0) gives X in 10..40 and Z in -50..50. Y is copied so the pig
 		// keeps the anchor's height.
-		float initialXPosition = Random.Range(StagRelativePos.transform.position.x, StagRelativePos.transform.position.x+30);
-		float initialYPosition = StagRelativePos.transform.position.y;
+		float initialXPosition = Random.Range(PigRelativePos.transform.position.x, PigRelativePos.transform.position.x+30);
+		float initialYPosition = PigRelativePos.transform.position.y;
 		
-		float initialZPosition = Random.Range(StagRelativePos.transform.position.z-50,StagRelativePos.transform.position.z+50);
+		float initialZPosition = Random.Range(PigRelativePos.transform.position.z-50,PigRelativePos.transform.position.z+50);
 	
 		transform.position = new Vector3(initialXPosition,initialYPosition,initialZPosition);
 	}
 	
 	void StartLevelEightBehavior(){
-		StagRelativePos = GameObject.Find("PigRelativePos");
+		PigRelativePos = GameObject.Find("PigRelativePos");
 	
-		float initialXPosition = Random.Range(StagRelativePos.transform.position.x, StagRelativePos.transform.position.x+30);
-		float initialYPosition = StagRelativePos.transform.position.y;
+		float initialXPosition = Random.Range(PigRelativePos.transform.position.x, PigRelativePos.transform.position.x+30);
+		float initialYPosition = PigRelativePos.transform.position.y;
 		
-		float initialZPosition = Random.Range(StagRelativePos.transform.position.z-50,StagRelativePos.transform.position.z+50);
+		float initialZPosition = Random.Range(PigRelativePos.transform.position.z-50,PigRelativePos.transform.position.z+50);
 	
 		transform.position = new Vector3(initialXPosition,initialYPosition,initialZPosition);
 	}
 	
 	void StartLevelNineBehavior(){
-		StagRelativePos = GameObject.Find("PigRelativePos");
+		PigRelativePos = GameObject.Find("PigRelativePos");
 	
-		float initialXPosition = Random.Range(StagRelativePos.transform.position.x, StagRelativePos.transform.position.x+30);
-		float initialYPosition = StagRelativePos.transform.position.y;
+		float initialXPosition = Random.Range(PigRelativePos.transform.position.x, PigRelativePos.transform.position.x+30);
+		float initialYPosition = PigRelativePos.transform.position.y;
 		
-		float initialZPosition = Random.Range(StagRelativePos.transform.position.z-50,StagRelativePos.transform.position.z+50);
+		float initialZPosition = Random.Range(PigRelativePos.transform.position.z-50,PigRelativePos.transform.position.z+50);
 	
 		transform.position = new Vector3(initialXPosition,initialYPosition,initialZPosition);
 	}

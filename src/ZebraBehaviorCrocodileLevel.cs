@@ -20,7 +20,7 @@ public class ZebraBehaviorCrocodileLevel : MonoBehaviour {
     private int currentLevel;
     public bool is_bullet_hit = false;
     public bool is_death_animation_played = false;
-    private GameObject StagRelativePos;
+    private GameObject ZebraRelativePos;
     bool isStateChange = false;
     private float waitToChange = 0.0f;
     private AnimationClip currentAnimation;
@@ -101,31 +101,31 @@ public class ZebraBehaviorCrocodileLevel : MonoBehaviour {
 
     void StartLevelFourBehavior()
     {
-        StagRelativePos = GameObject.Find("ZebraRelativePos");
+        ZebraRelativePos = GameObject.Find("ZebraRelativePos");
         // Spawn area is 30 units wide on x, starting at the marker and going in the positive
         // direction only, and 100 units deep on z centred on the marker; y is copied so the zebra
         // is not dropped below or above the marker.
-        float xPos = UnityEngine.Random.Range(StagRelativePos.transform.position.x, StagRelativePos.transform.position.x + 30.0f);
-        float yPos = StagRelativePos.transform.position.y;
-        float zPos = UnityEngine.Random.Range(StagRelativePos.transform.position.z - 50.0f, StagRelativePos.transform.position.z + 50.0f);
+        float xPos = UnityEngine.Random.Range(ZebraRelativePos.transform.position.x, ZebraRelativePos.transform.position.x + 30.0f);
+        float yPos = ZebraRelativePos.transform.position.y;
+        float zPos = UnityEngine.Random.Range(ZebraRelativePos.transform.position.z - 50.0f, ZebraRelativePos.transform.position.z + 50.0f);
         transform.position = new Vector3(xPos, yPos, zPos);
     }
 
     void StartLevelFiveBehavior()
     {
-        StagRelativePos = GameObject.Find("ZebraRelativePos");
-        float xPos = UnityEngine.Random.Range(StagRelativePos.transform.position.x, StagRelativePos.transform.position.x + 30.0f);
-        float yPos = StagRelativePos.transform.position.y;
-        float zPos = UnityEngine.Random.Range(StagRelativePos.transform.position.z - 50.0f, StagRelativePos.transform.position.z + 50.0f);
+        ZebraRelativePos = GameObject.Find("ZebraRelativePos");
+        float xPos = UnityEngine.Random.Range(ZebraRelativePos.transform.position.x, ZebraRelativePos.transform.position.x + 30.0f);
+        float yPos = ZebraRelativePos.transform.position.y;
+        float zPos = UnityEngine.Random.Range(ZebraRelativePos.transform.position.z - 50.0f, ZebraRelativePos.transform.position.z + 50.0f);
         transform.position = new Vector3(xPos, yPos, zPos);
     }
 
     void StartLevelNineBehavior()
     {
-        StagRelativePos = GameObject.Find("ZebraRelativePos");
-        float xPos = UnityEngine.Random.Range(StagRelativePos.transform.position.x, StagRelativePos.transform.position.x + 30.0f);
-        float yPos = StagRelativePos.transform.position.y;
-        float zPos = UnityEngine.Random.Range(StagRelativePos.transform.position.z - 50.0f, StagRelativePos.transform.position.z + 50.0f);
+        ZebraRelativePos = GameObject.Find("ZebraRelativePos");
+        float xPos = UnityEngine.Random.Range(ZebraRelativePos.transform.position.x, ZebraRelativePos.transform.position.x + 30.0f);
+        float yPos = ZebraRelativePos.transform.position.y;
+        float zPos = UnityEngine.Random.Range(ZebraRelativePos.transform.position.z - 50.0f, ZebraRelativePos.transform.position.z + 50.0f);
         transform.position = new Vector3(xPos, yPos, zPos);
     }
 
