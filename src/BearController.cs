@@ -6,21 +6,21 @@ using UnityEngine;
 /// </summary>
 public class BearController : MonoBehaviour {
 
-	private AnimationClip legsBiteAttack2;
-	private AnimationClip legsClawsAttackL2;
-	private AnimationClip legsClawsAttackR2;
-	private AnimationClip legsDeath2;
-	private AnimationClip legsGetHit2;
-	private AnimationClip legsRoar2;
-	private AnimationClip legsToLegs24;
+	private AnimationClip twoLegsBiteAttack;
+	private AnimationClip twoLegsClawsAttackL;
+	private AnimationClip twoLegsClawsAttackR;
+	private AnimationClip twoLegsDeath;
+	private AnimationClip twoLegsGetHit;
+	private AnimationClip twoLegsRoar;
+	private AnimationClip twoLegsToFourLegs;
 	
-	private AnimationClip legsBiteAttack4;
-	private AnimationClip legsClawsAttackL4;
-	private AnimationClip legsClawsAttackR4;
-	private AnimationClip legsDeath4;
-	private AnimationClip legsGetHit4;
-	private AnimationClip legsRoar4;
-	private AnimationClip legsToLegs42;
+	private AnimationClip fourLegsBiteAttack;
+	private AnimationClip fourLegsClawsAttackL;
+	private AnimationClip fourLegsClawsAttackR;
+	private AnimationClip fourLegsDeath;
+	private AnimationClip fourLegsGetHit;
+	private AnimationClip fourLegsRoar;
+	private AnimationClip fourLegsToTwoLegs;
 
 	private AnimationClip getHitL;
 	private AnimationClip getHitR;
@@ -125,21 +125,21 @@ public class BearController : MonoBehaviour {
 	void LoadAnimationClips() {
 		// GetComponentInChildren also searches this object. GetClip returns null for a missing
 		// name, and Update reads run.name.
-		legsBiteAttack2 = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsBiteAttack");
-		legsClawsAttackL2 = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsClawsAttackL");
-		legsClawsAttackR2 = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsClawsAttackR");
-		legsDeath2 = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsDeath");
-		legsGetHit2 = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsGetHit");
-		legsRoar2 = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsRoar");
-		legsToLegs24 = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsTo4Legs");
+		twoLegsBiteAttack = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsBiteAttack");
+		twoLegsClawsAttackL = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsClawsAttackL");
+		twoLegsClawsAttackR = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsClawsAttackR");
+		twoLegsDeath = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsDeath");
+		twoLegsGetHit = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsGetHit");
+		twoLegsRoar = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsRoar");
+		twoLegsToFourLegs = gameObject.GetComponentInChildren<Animation>().GetClip("2LegsTo4Legs");
 
-		legsBiteAttack4 = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsBiteAttack");
-		legsClawsAttackL4 = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsClawsAttackL");
-		legsClawsAttackR4 = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsClawsAttackR");
-		legsDeath4 = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsDeath");
-		legsGetHit4 = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsGetHit");
-		legsRoar4 = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsRoar");
-		legsToLegs42 = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsTo2Legs");
+		fourLegsBiteAttack = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsBiteAttack");
+		fourLegsClawsAttackL = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsClawsAttackL");
+		fourLegsClawsAttackR = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsClawsAttackR");
+		fourLegsDeath = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsDeath");
+		fourLegsGetHit = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsGetHit");
+		fourLegsRoar = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsRoar");
+		fourLegsToTwoLegs = gameObject.GetComponentInChildren<Animation>().GetClip("4LegsTo2Legs");
 
 		getHitL= gameObject.GetComponentInChildren<Animation>().GetClip("getHitL");
 		getHitR = gameObject.GetComponentInChildren<Animation>().GetClip("getHitR");
