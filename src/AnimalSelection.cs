@@ -52,11 +52,11 @@ public class AnimalSelection : MonoBehaviour {
 
 		ActionState = Action.Normal;
 		
-		TextureLock = (Texture)Resources.Load ("lock") as Texture;
-		PurchaseDialogTexture = (Texture)Resources.Load ("purchase") as Texture;
-		SuccessfullyPurchaseDialogTexture = (Texture)Resources.Load ("purchase sucessfully") as Texture;
-		InsufficientDialogTexture = (Texture)Resources.Load ("InSufficient Funds") as Texture;
-		LoadingTex = (Texture)Resources.Load ("LoadingBg") as Texture;
+		TextureLock = Resources.Load ("lock") as Texture;
+		PurchaseDialogTexture = Resources.Load ("purchase") as Texture;
+		SuccessfullyPurchaseDialogTexture = Resources.Load ("purchase sucessfully") as Texture;
+		InsufficientDialogTexture = Resources.Load ("InSufficient Funds") as Texture;
+		LoadingTex = Resources.Load ("LoadingBg") as Texture;
 		
 		EarningRect = new Rect (w * 0.66f, h * 0.07f, w * 0.15f, h * 0.12f);
 		PreviousRect = new Rect (w * 0.0f, h * 0.45f, w * 0.16f, h * 0.12f);
@@ -162,12 +162,12 @@ public class AnimalSelection : MonoBehaviour {
 			GUI.DrawTexture (LockRect, TextureLock);
 			// The price shown is fixed text and does not come from getAnimalPrice, so it can
 			// differ from animal_price.
-			GUI.Label (PriceRect, Animals [selected_index].name.ToString() + " : Price $1000", mFontStyle);
+			GUI.Label (PriceRect, Animals [selected_index].name + " : Price $1000", mFontStyle);
 
 		} 
 		else
 		{
-			GUI.Label (PriceRect, Animals[selected_index].name.ToString(), mFontStyle);
+			GUI.Label (PriceRect, Animals[selected_index].name, mFontStyle);
 			if (GUI.Button (SelectRect, string.Empty, SelectStyle)) 
 			{
 				GetComponent<AudioSource>().Play();
@@ -317,7 +317,7 @@ public class AnimalSelection : MonoBehaviour {
 		animation_names = new string[Animals[selected_index].transform.GetComponent<Animation>().GetClipCount()];
 		foreach (AnimationState animState in Animals[selected_index].transform.GetComponent<Animation>()) 
 		{
-			animation_names[index] = animState.clip.name.ToString();
+			animation_names[index] = animState.clip.name;
 			index++;
 		}
 		index = 0;

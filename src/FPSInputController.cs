@@ -268,7 +268,7 @@ public class FPSInputController : MonoBehaviour {
 
             if (AppLData.Killed == AppLevelData.AnimalCount)
             {
-                PlayerPrefs.SetInt(AppLevelData.HuntingAnimalSelected.ToString(),AppLevelData.UnlockLevels + 1);
+                PlayerPrefs.SetInt(AppLevelData.HuntingAnimalSelected,AppLevelData.UnlockLevels + 1);
                 PlayerPrefs.Save();
                 StartCoroutine(LevelCompleteWait());
             }

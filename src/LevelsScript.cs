@@ -47,7 +47,7 @@ public class LevelsScript : MonoBehaviour
 		h = Screen.height;
 		// The saved value counts unlocked levels under a key named after the selected animal; with
 		// no saved value level 1 alone is open, and level n opens only when this exceeds n-1.
-		UnlockIndex = PlayerPrefs.GetInt (AppLevelData.HuntingAnimalSelected.ToString(), 1);
+		UnlockIndex = PlayerPrefs.GetInt (AppLevelData.HuntingAnimalSelected, 1);
 		IsLoading = false;
 		LevelDialogRect = new Rect (0, 0, w, h);
 		mLevelStyle.font = mFont;

@@ -134,7 +134,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	void OnGUI ()
 	{
-		BackgroundTexture.pixelInset = new Rect (0, 0, (float)Screen.width, (float)Screen.height);
+		BackgroundTexture.pixelInset = new Rect (0, 0, Screen.width, Screen.height);
 
 		if (mapMenu) 
 		{
@@ -239,8 +239,8 @@ public class MainMenu : MonoBehaviour {
 	/// </summary>
 	void SetGameLevel ()
 	{
-		AppLData.SetTarget ((int)((float)GameIndex * 3 * 1.6f));
-		AppLData.SetTimeDuration ((int)((float)GameIndex * 40 * 0.9f));
+		AppLData.SetTarget ((int)(GameIndex * 3 * 1.6f));
+		AppLData.SetTimeDuration ((int)(GameIndex * 40 * 0.9f));
 	}
 	void ShowAboutWindow ()
 	{
