@@ -114,12 +114,12 @@ public class BearLevels : MonoBehaviour {
 		GUI.Label (new Rect (0, 0, Screen.width, Screen.height), string.Empty, ButtonSkin.customStyles[7]);
 
 		// Level 1 needs no unlock check.
-		if (GUI.Button (new Rect (level1Rect.x, level1Rect.y, level1Rect.width, level1Rect.height), "Level-1", ButtonSkin.customStyles[5])) {
+		if (GUI.Button (level1Rect, "Level-1", ButtonSkin.customStyles[5])) {
 			PlayerPrefs.SetInt("CurrentBearLevel",1);
 			Application.LoadLevel("Bear");
 		}
 
-		if (GUI.Button (new Rect (level2Rect.x, level2Rect.y, level2Rect.width, level2Rect.height), "Level-2", ButtonSkin.customStyles[5])) {
+		if (GUI.Button (level2Rect, "Level-2", ButtonSkin.customStyles[5])) {
 			if(PlayerPrefs.GetInt("BearLevel",1)>=2)
 			{
 				PlayerPrefs.SetInt("CurrentBearLevel",2);
@@ -130,10 +130,10 @@ public class BearLevels : MonoBehaviour {
 		// is still caught above but does nothing.
 		if(PlayerPrefs.GetInt("BearLevel",1)<2)
 		{
-			GUI.Label(new Rect (level2Rect.x, level2Rect.y, level2Rect.width, level2Rect.height),string.Empty, ButtonSkin.customStyles[4]);
+			GUI.Label(level2Rect,string.Empty, ButtonSkin.customStyles[4]);
 		}
 
-		if (GUI.Button (new Rect (level3Rect.x, level3Rect.y, level3Rect.width, level3Rect.height), "Level-3", ButtonSkin.customStyles[5])) {
+		if (GUI.Button (level3Rect, "Level-3", ButtonSkin.customStyles[5])) {
 			if(PlayerPrefs.GetInt("BearLevel",1)>=3)
 			{
 				PlayerPrefs.SetInt("CurrentBearLevel",3);
@@ -142,10 +142,10 @@ public class BearLevels : MonoBehaviour {
 		}
 		if(PlayerPrefs.GetInt("BearLevel",1)<3)
 		{
-			GUI.Label(new Rect (level3Rect.x, level3Rect.y, level3Rect.width, level3Rect.height),string.Empty, ButtonSkin.customStyles[4]);
+			GUI.Label(level3Rect,string.Empty, ButtonSkin.customStyles[4]);
 		}
 
-		if (GUI.Button (new Rect (level4Rect.x, level4Rect.y, level4Rect.width, level4Rect.height), "Level-4", ButtonSkin.customStyles[5])) {
+		if (GUI.Button (level4Rect, "Level-4", ButtonSkin.customStyles[5])) {
 			if(PlayerPrefs.GetInt("BearLevel",1)>=4)
 			{
 				PlayerPrefs.SetInt("CurrentBearLevel",4);
@@ -154,10 +154,10 @@ public class BearLevels : MonoBehaviour {
 		}
 		if(PlayerPrefs.GetInt("BearLevel",1)<4)
 		{
-			GUI.Label(new Rect (level4Rect.x, level4Rect.y, level4Rect.width, level4Rect.height),string.Empty, ButtonSkin.customStyles[4]);
+			GUI.Label(level4Rect,string.Empty, ButtonSkin.customStyles[4]);
 		}
 		
-		if (GUI.Button (new Rect (level5Rect.x, level5Rect.y, level5Rect.width, level5Rect.height), "Level-5", ButtonSkin.customStyles[5])) {
+		if (GUI.Button (level5Rect, "Level-5", ButtonSkin.customStyles[5])) {
 			if(PlayerPrefs.GetInt("BearLevel",1)>=5)
 			{
 				PlayerPrefs.SetInt("CurrentBearLevel",5);
@@ -166,10 +166,10 @@ public class BearLevels : MonoBehaviour {
 		}
 		if(PlayerPrefs.GetInt("BearLevel",1)<5)
 		{
-			GUI.Label(new Rect (level5Rect.x, level5Rect.y, level5Rect.width, level5Rect.height),string.Empty, ButtonSkin.customStyles[4]);
+			GUI.Label(level5Rect,string.Empty, ButtonSkin.customStyles[4]);
 		}
 		
-		if (GUI.Button (new Rect (level6Rect.x, level6Rect.y, level6Rect.width, level6Rect.height), "Level-6", ButtonSkin.customStyles[5])) {
+		if (GUI.Button (level6Rect, "Level-6", ButtonSkin.customStyles[5])) {
 			if(PlayerPrefs.GetInt("BearLevel",1)>=6)
 			{
 				PlayerPrefs.SetInt("CurrentBearLevel",6);
@@ -178,10 +178,10 @@ public class BearLevels : MonoBehaviour {
 		}
 		if(PlayerPrefs.GetInt("BearLevel",1)<6)
 		{
-			GUI.Label(new Rect (level6Rect.x, level6Rect.y, level6Rect.width, level6Rect.height),string.Empty, ButtonSkin.customStyles[4]);
+			GUI.Label(level6Rect,string.Empty, ButtonSkin.customStyles[4]);
 		}
 
-		if (GUI.Button (new Rect (level7Rect.x, level7Rect.y, level7Rect.width, level7Rect.height), "Level-7", ButtonSkin.customStyles[5])) {
+		if (GUI.Button (level7Rect, "Level-7", ButtonSkin.customStyles[5])) {
 			if(PlayerPrefs.GetInt("BearLevel",1)>=7)
 			{
 				PlayerPrefs.SetInt("CurrentBearLevel",7);
@@ -190,10 +190,10 @@ public class BearLevels : MonoBehaviour {
 		}
 		if(PlayerPrefs.GetInt("BearLevel",1)<7)
 		{
-			GUI.Label(new Rect (level7Rect.x, level7Rect.y, level7Rect.width, level7Rect.height),string.Empty, ButtonSkin.customStyles[4]);
+			GUI.Label(level7Rect,string.Empty, ButtonSkin.customStyles[4]);
 		}
 		
-		if (GUI.Button (new Rect (level8Rect.x, level8Rect.y, level8Rect.width, level8Rect.height), "Level-8", ButtonSkin.customStyles[5])) {
+		if (GUI.Button (level8Rect, "Level-8", ButtonSkin.customStyles[5])) {
 			if(PlayerPrefs.GetInt("BearLevel",1)>=8)
 			{
 				PlayerPrefs.SetInt("CurrentBearLevel",8);
@@ -202,10 +202,10 @@ public class BearLevels : MonoBehaviour {
 		}
 		if(PlayerPrefs.GetInt("BearLevel",1)<8)
 		{
-			GUI.Label(new Rect (level8Rect.x, level8Rect.y, level8Rect.width, level8Rect.height),string.Empty, ButtonSkin.customStyles[4]);
+			GUI.Label(level8Rect,string.Empty, ButtonSkin.customStyles[4]);
 		}
 
-		if (GUI.Button (new Rect (level9Rect.x, level9Rect.y, level9Rect.width, level9Rect.height), "Level-9", ButtonSkin.customStyles[5])) {
+		if (GUI.Button (level9Rect, "Level-9", ButtonSkin.customStyles[5])) {
 			if(PlayerPrefs.GetInt("BearLevel",1)>=9)
 			{
 				PlayerPrefs.SetInt("CurrentBearLevel",9);
@@ -214,12 +214,12 @@ public class BearLevels : MonoBehaviour {
 		}
 		if(PlayerPrefs.GetInt("BearLevel",1)<9)
 		{
-			GUI.Label(new Rect (level9Rect.x, level9Rect.y, level9Rect.width, level9Rect.height),string.Empty, ButtonSkin.customStyles[4]);
+			GUI.Label(level9Rect,string.Empty, ButtonSkin.customStyles[4]);
 		}
 
 		// The back button plays this object's AudioSource and then loads the WeaponSelection
 		// scene.
-		if (GUI.Button (new Rect (backStyleRect.x, backStyleRect.y, backStyleRect.width, backStyleRect.height), string.Empty, ButtonSkin.customStyles[2])) {
+		if (GUI.Button (backStyleRect, string.Empty, ButtonSkin.customStyles[2])) {
 			GetComponent<AudioSource>().Play();
 			Application.LoadLevel("WeaponSelection");
 		}
