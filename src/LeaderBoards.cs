@@ -215,7 +215,6 @@ public static int GetBestScore()
 
     public static bool CheckInternet()
     {
-        bool status = false;
 	    // Only a LAN or Wi-Fi connection counts as online; a mobile carrier connection returns
 	    // false.
 	    if(Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork)
@@ -223,6 +222,6 @@ public static int GetBestScore()
 		    return true; // wifi connection available
 	    }
 	
-	    return status;
+	    return false;
     }
 }

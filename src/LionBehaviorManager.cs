@@ -342,7 +342,7 @@ public class LionBehaviorManager : MonoBehaviour
 				transform.LookAt(Zebra.transform.position);
 				lion.GetComponent<Animation>().Play(run.name);
 				transform.position = Vector3.MoveTowards(transform.position, Zebra.transform.position, runSpeed * Time.deltaTime);
-			} else if(is_bullet_hit && is_bullet_hit){
+			} else if(is_bullet_hit){
 				gameObject.GetComponent<LionHealthController>().isShootbyPlayer = true;
 			}
 			
@@ -368,7 +368,7 @@ public class LionBehaviorManager : MonoBehaviour
                 lion.GetComponent<Animation>().Play(run.name);
                 transform.position = Vector3.MoveTowards(transform.position, Cow.transform.position, runSpeed * Time.deltaTime);
             }
-            else if (is_bullet_hit && is_bullet_hit)
+            else if (is_bullet_hit)
             {
                 gameObject.GetComponent<LionHealthController>().isShootbyPlayer = true;
             }
@@ -395,7 +395,7 @@ public class LionBehaviorManager : MonoBehaviour
                 lion.GetComponent<Animation>().Play(run.name);
                 transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
             }
-            else if (is_bullet_hit && is_bullet_hit)
+            else if (is_bullet_hit)
             {
                 gameObject.GetComponent<LionHealthController>().isShootbyPlayer = true;
             }
@@ -457,7 +457,7 @@ public class LionBehaviorManager : MonoBehaviour
                 lion.GetComponent<Animation>().Play(run.name);
                 transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
             }
-            else if (is_bullet_hit && is_bullet_hit)
+            else if (is_bullet_hit)
             {
                 gameObject.GetComponent<LionHealthController>().isShootbyPlayer = true;
             }
@@ -499,7 +499,7 @@ public class LionBehaviorManager : MonoBehaviour
                 lion.GetComponent<Animation>().Play(run.name);
                 transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
             }
-            else if (is_bullet_hit && is_bullet_hit)
+            else if (is_bullet_hit)
             {
                 gameObject.GetComponent<LionHealthController>().isShootbyPlayer = true;
             }
@@ -539,7 +539,7 @@ public class LionBehaviorManager : MonoBehaviour
                 lion.GetComponent<Animation>().Play(run.name);
                 transform.position = Vector3.MoveTowards(transform.position, Prey.transform.position, runSpeed * Time.deltaTime);
             }
-            else if (is_bullet_hit && is_bullet_hit)
+            else if (is_bullet_hit)
             {
                 gameObject.GetComponent<LionHealthController>().isShootbyPlayer = true;
             }
