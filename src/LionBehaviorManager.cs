@@ -257,7 +257,7 @@ public class LionBehaviorManager : MonoBehaviour
     }
     
     /// <summary>
-    /// Levels the one behavior.
+    /// The level one behavior.
     /// </summary>
     void LevelOneBehavior(){
 		// The player is looked up by name every frame; a missing "PlayerPosition" object throws
@@ -303,7 +303,7 @@ public class LionBehaviorManager : MonoBehaviour
 		}
 	}
     /// <summary>
-    /// Levels the two behavior.
+    /// The level two behavior.
     /// </summary>
     void LevelTwoBehavior() {
 		// FindGameObjectWithTag returns null when nothing has the tag, so a destroyed stag makes
@@ -327,7 +327,7 @@ public class LionBehaviorManager : MonoBehaviour
 		}
 	}
     /// <summary>
-    /// Levels the three behavior.
+    /// The level three behavior.
     /// </summary>
     void LevelThreeBehavior() {
 		Zebra = GameObject.FindGameObjectWithTag("Zebra");

@@ -21,8 +21,7 @@ public class StagBehaviorManager : MonoBehaviour
     private GameObject Player;
     public float runSpeed = 5;
     /// <summary>
-    /// This field is not read in the shown code; the flee range is written in the level methods as
-    /// 70.
+    /// This field is not read; the flee range is written in the level methods as 70.
     /// </summary>
     public float thresholdDist = 20;
 

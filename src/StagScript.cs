@@ -50,8 +50,8 @@ public class StagScript : MonoBehaviour
 		if (!is_bullet_hit) {
 			playAudioClip();
 			if (AppLevelData.Instance.ShotPlayed == false) {
-				// Before any shot, a stag within 15 units moves away. Farther away, line 287
-				// clears the latched destination so the next Run picks a new one.
+				// Before any shot, a stag within 15 units moves away. Farther away, the latched
+				// destination is cleared so the next Run picks a new one.
 				if (Vector3.Distance (transform.position, GameObject.Find ("Player").transform.position) < 15f) {
 					timethink = 0;
 					moveAway ();
