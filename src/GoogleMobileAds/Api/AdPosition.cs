@@ -1,9 +1,3 @@
-#region
-
-using GoogleMobileAds.Api;
-
-#endregion
-
 namespace GoogleMobileAds.Api
 {
     /// <summary>
