@@ -106,8 +106,7 @@ public class LeaderBoards
         postStream.Close();
 
         HttpWebResponse response = (HttpWebResponse)myHttpWebRequest.GetResponse();
-        Stream rs = response.GetResponseStream();
-        string new_resp = new StreamReader(rs).ReadToEnd();
+        string new_resp = new StreamReader(response.GetResponseStream()).ReadToEnd();
         response.Close();
 
         XmlDocument xmlresp = new XmlDocument();
@@ -197,8 +196,7 @@ public static int GetBestScore()
 		postStream.Close();
 
 		HttpWebResponse response = (HttpWebResponse)myHttpWebRequest.GetResponse();
-        Stream rs = response.GetResponseStream();
-        string new_resp = new StreamReader(rs).ReadToEnd();
+        string new_resp = new StreamReader(response.GetResponseStream()).ReadToEnd();
         response.Close();
 
         XmlDocument xmlresp = new XmlDocument();
