@@ -173,7 +173,7 @@ public class AnimalSelection : MonoBehaviour {
 				GetComponent<AudioSource>().Play();
 				// The tag is kept in a static field so it carries over to the WeaponSelection
 				// scene.
-				AppLevelData.HuntingAnimalSelected = Animals[selected_index].transform.gameObject.tag;
+				AppLevelData.HuntingAnimalSelected = Animals[selected_index].tag;
 				Application.LoadLevel("WeaponSelection");
 			}
 		}
