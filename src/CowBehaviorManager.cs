@@ -190,7 +190,7 @@ public class CowBehaviorManager : MonoBehaviour {
 
         float distance = Vector3.Distance(Lion.transform.position, transform.position);
 
-        if (distance < 70 && distance > 4 && !is_death_animation_played)
+        if (distance < 70 && distance > 4)
         {
             transform.LookAt(movableObject.position);
             GetComponent<Animation>().Play(run.name);

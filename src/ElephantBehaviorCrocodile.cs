@@ -38,7 +38,7 @@ public class ElephantBehaviorCrocodile : MonoBehaviour
 		{
 			if(transform.position != initialPos.position)
 			{
-				if(restCounter >= maxCounter && !isCameraAnimate)
+				if(restCounter >= maxCounter)
 				{
 					if(!FPSInputController.LevelFailedDialog)
 					{
